@@ -1,0 +1,8 @@
+using DevExpress.XtraEditors;
+
+namespace TELRAVIK.Bib.Controls
+{
+    public class BibMemoEdit : MemoEdit 
+    {   
+    }
+}
