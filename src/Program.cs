@@ -80,6 +80,7 @@ namespace TELRAVIK.Bib
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            ControlUtils.PerformUIThreadInitialization();
 
             // Enable the DevExpress skin on XP.  Vista has enabled skin mode by default.
             if (!(NativeVista.IsCompositionEnabled()))

@@ -535,8 +535,8 @@ namespace TELRAVIK.Bib.Common
 
         private string GetNamesOfInaccessibleSourceInstallersAddedByShortcutOrCopy()
         {
-            // Note we return installers pointed to by shortcuts AND those not pointed to by shortcuts (e.g. legacy auto-detected installer) AND those that had no source
-            return ConvertFirstNInstallersToNewlineDelimitedString(SourceInstallers.Where(sourceInstaller => ((sourceInstaller.Source == SourceInstaller.InstallerSource.Shortcut) || (sourceInstaller.Source == SourceInstaller.InstallerSource.Unset)) && (!sourceInstaller.IsSourceInstallerAccessible())).ToList(), 22);
+            // Note we return the inaccessible installers pointed to by shortcuts
+            return ConvertFirstNInstallersToNewlineDelimitedString(SourceInstallers.Where(sourceInstaller => (sourceInstaller.Source == SourceInstaller.InstallerSource.Shortcut) && (!sourceInstaller.IsSourceInstallerAccessible())).ToList(), 22);
         }
 
         private string CreateSDF(string tempWorkingDirectory)
@@ -642,7 +642,7 @@ namespace TELRAVIK.Bib.Common
                         xmlWriter.WriteStartElement("name");
 
                         // Use the best language available in the source installer to represent the installer name and displayed to the users.
-                        Language bestInstallerLanguage = MetaLanguage.GetBestInstallerLanguage(sourceInstaller.InstallerNames.Keys, Language, Language.enUnitedStates);
+                        Language bestInstallerLanguage = MetaLanguage.GetBestInstallerLanguage(sourceInstaller.InstallerNames.Keys, Language, Language.English);
                         xmlWriter.WriteAttributeString("language", MetaLanguage.GetLanguageCodeFourDigitString(bestInstallerLanguage));
                         xmlWriter.WriteString(sourceInstaller.InstallerNames[bestInstallerLanguage]);
                         xmlWriter.WriteEndElement();

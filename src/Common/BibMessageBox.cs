@@ -31,7 +31,7 @@ namespace TELRAVIK.Bib.Common
         /// If a do-not-show-again setting already holds a stored answer, that answer is returned
         /// without showing the box. The setting must exist and hold a DialogResult; None means ask.
         /// </summary>
-        public static DialogResult Show(Form owner, string text, string caption, Buttons buttons, Icon icon, DefaultButton defaultButton, string doNotShowAgainSettingName = null, bool allowHtmlString = true)
+        public static DialogResult Show(Form owner, string text, string caption, Buttons buttons, Icon icon, DefaultButton defaultButton = DefaultButton.Ok, string doNotShowAgainSettingName = null, bool allowHtmlString = true)
         {
             if (!string.IsNullOrEmpty(doNotShowAgainSettingName))
             {

@@ -7,8 +7,8 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using Microsoft.Win32;
-using NI.Wia.Toolbox;
-using NI.Wia.CommonCode;
+using TELRAVIK.Wia.Toolbox;
+using TELRAVIK.Wia.CommonCode;
 
 
 namespace TELRAVIK.Bib.Common
@@ -59,12 +59,12 @@ namespace TELRAVIK.Bib.Common
         private static int preferencesDataBatchUpdateReferenceCount = 0;
 
         // Atomic write and recovery helpers for each configuration file.
-        private static readonly NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover preferencesAtomicFileWriteAndRecover =
-            new NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(PreferencesFileFullPath, PreferencesFileAtomicFileCopyUniqueFileNamePrefix);
-        private static readonly NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover sourceInstallerLibraryAtomicFileWriteAndRecover =
-            new NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(SourceInstallerLibraryFileFullPath, SourceInstallerLibraryFileAtomicFileCopyUniqueFileNamePrefix);
-        private static readonly NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover batchInstallerSpecificationsAtomicFileWriteAndRecover =
-            new NI.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(BatchInstallerSpecificationsFileFullPath, BatchInstallerSpecificationsFileAtomicFileCopyUniqueFileNamePrefix);
+        private static readonly TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover preferencesAtomicFileWriteAndRecover =
+            new TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(PreferencesFileFullPath, PreferencesFileAtomicFileCopyUniqueFileNamePrefix);
+        private static readonly TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover sourceInstallerLibraryAtomicFileWriteAndRecover =
+            new TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(SourceInstallerLibraryFileFullPath, SourceInstallerLibraryFileAtomicFileCopyUniqueFileNamePrefix);
+        private static readonly TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover batchInstallerSpecificationsAtomicFileWriteAndRecover =
+            new TELRAVIK.Wia.Toolbox.MetaAtomicFileOperations.MetaAtomicFileWriteAndRecover(BatchInstallerSpecificationsFileFullPath, BatchInstallerSpecificationsFileAtomicFileCopyUniqueFileNamePrefix);
 
         // Used to prevent more than one instance of the BIB being run at a time
         private static System.Threading.Mutex bibMutex;
@@ -607,7 +607,7 @@ namespace TELRAVIK.Bib.Common
 
             // Only installers copied to disk are duplicated into the library; other sources keep
             // pointing at their drive.
-            if (source == SourceInstaller.InstallerSource.FilesCopiedToDisk)
+            if (source == SourceInstaller.InstallerSource.Copy)
             {
                 // Now copy the installer to disk.
                 if (!CopyInstallerToDisk(sourceInstaller))
@@ -687,7 +687,7 @@ namespace TELRAVIK.Bib.Common
             sourceInstaller.SecondaryVolumesRootDirectoriesFullPath[volumeToAdd] = rootDirectoryOfSecondaryVolume;
 
             // If the source type is on-disk, copy the driver files to the new library location.
-            if (sourceInstaller.Source == SourceInstaller.InstallerSource.FilesCopiedToDisk)
+            if (sourceInstaller.Source == SourceInstaller.InstallerSource.Copy)
             {
                 // Now copy the installer to disk.
                 if (!CopyInstallerToDisk(sourceInstaller, volumeToAdd))
@@ -747,7 +747,7 @@ namespace TELRAVIK.Bib.Common
             // Multiple and single volume installer distributions are, by definition, an on-disk installer.
             Assert.AssertAssumedEnumValueCount(typeof(SourceInstaller.InstallerSource), 3);
 
-            if (sourceInstaller.Source != SourceInstaller.InstallerSource.FilesCopiedToDisk)
+            if (sourceInstaller.Source != SourceInstaller.InstallerSource.Copy)
             {
                 Assert.AssertMessage("DeleteInstallerFromDisk should not be called on a shortcut or Update Service downloaded installer");
                 return true;
@@ -811,7 +811,7 @@ namespace TELRAVIK.Bib.Common
                 });
 
                 // Delete the source installer's directory from disk only if that's the way the installer was added.
-                if (sourceInstaller.Source == SourceInstaller.InstallerSource.FilesCopiedToDisk)
+                if (sourceInstaller.Source == SourceInstaller.InstallerSource.Copy)
                 {
                     if (!Engine.DeleteInstallerFromDisk(sourceInstaller))
                     {
@@ -908,7 +908,7 @@ namespace TELRAVIK.Bib.Common
 
             // A non-copied source returns true, so callers treat the call as having done nothing
             // and failed nothing.
-            if (sourceInstaller.Source != SourceInstaller.InstallerSource.FilesCopiedToDisk)
+            if (sourceInstaller.Source != SourceInstaller.InstallerSource.Copy)
             {
                 Assert.AssertMessage("Why are you copying a shortcut's files to the library?");
                 return true; // no error.

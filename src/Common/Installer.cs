@@ -1,6 +1,6 @@
 using System;
 using TELRAVIK.Wia.CommonCode;
-using TELRAVIK.Wia.CommonCode.NISuiteXml;
+using static TELRAVIK.Wia.CommonCode.NISuiteXml;
 using System.Runtime.Serialization;
 
 namespace TELRAVIK.Bib.Common

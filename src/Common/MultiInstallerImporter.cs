@@ -1,6 +1,6 @@
 using TELRAVIK.Wia.CommonCode;
 using TELRAVIK.Wia.CommonCode.Engine;
-using TELRAVIK.Wia.CommonCode.NISuiteXml;
+using static TELRAVIK.Wia.CommonCode.NISuiteXml;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,9 +91,7 @@ namespace TELRAVIK.Bib.Common
 
             public override string ToString()
             {
-                // The count is 2 while IssueType has three members, so this assertion trips
-                // whenever ToString runs.
-                Assert.AssertAssumedEnumValueCount(typeof(IssueType), 2);
+                Assert.AssertAssumedEnumValueCount(typeof(IssueType), 3);
                 switch (this.Issue)
                 {
                     case IssueType.SecondaryVolume:
@@ -189,7 +187,7 @@ namespace TELRAVIK.Bib.Common
                                 }
 
                                 // Cannot have partially installed drivers so just remove the drivers and try to continue ok.
-                                if (this.source == SourceInstaller.InstallerSource.DeviceDrivers)
+                                if (result.SourceInstaller.IsDeviceDrivers)
                                 {
                                     if (!Engine.DeleteInstallerFromDisk(result.SourceInstaller))
                                     {

@@ -32,6 +32,17 @@ namespace TELRAVIK.Bib.Common
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
+        /// The batch installer language used when no preferences file can be read.
+        /// </summary>
+        public static MetaLanguage.Language DefaultBuildLanguage
+        {
+            get
+            {
+                return MetaLanguage.Language.English;
+            }
+        }
+
+        /// <summary>
         /// The fully qualified path to the directory containing all the installed installers. E.g., C:\EntireCatalogDownloads.
         /// </summary>
         [DataMember]

@@ -1,6 +1,6 @@
 using TELRAVIK.Bib.Common;
 using TELRAVIK.Wia.CommonCode.Engine;
-using TELRAVIK.Wia.CommonCode.NISuiteXml;
+using static TELRAVIK.Wia.CommonCode.NISuiteXml;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

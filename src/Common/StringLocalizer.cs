@@ -7,7 +7,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraNavBar;
 using TELRAVIK.Bib.Controls;
-using ControlUtils = TELRAVIK.Bib.Controls.ControlUtils;
+using ControlUtils = TELRAVIK.Bib.Common.ControlUtils;
 using System.Diagnostics.CodeAnalysis;
 
 namespace TELRAVIK.Bib.Common

@@ -148,9 +148,8 @@ namespace TELRAVIK.Bib.Common
             if (installerCacheDirectory == null || SelectedInstallers.Count == 0)
                 return result;
 
-            // Command-line imports skip batching; other sources group the library changes into a
-            // single batch update.
-            bool isBatchUpdate = Source != SourceInstaller.InstallerSource.CommandLine;
+            // The library changes are always grouped into a single batch update.
+            bool isBatchUpdate = true;
             if (isBatchUpdate)
                 Engine.BeginBatchUpdate(Engine.ConfigurationDataType.SourceInstallerLibrary);
 

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using TELRAVIK.Bib.Common;
+using TELRAVIK.Bib.Controls;
 
 namespace TELRAVIK.Bib.MainUI
 {
@@ -341,7 +342,7 @@ namespace TELRAVIK.Bib.MainUI
             viewBatchInstallerSpecifications.Assign(Common.Repository.Views.BatchInstallerSpecificationView, true);
             gridBatchInstallerSpecifications.ForceInitialize();
             viewBatchInstallerSpecifications.BeginDataUpdate();
-            viewBatchInstallerSpecifications.ConfigureGridView(Controls.BibGridView.GridConfigurationType.MainViewMode);
+            viewBatchInstallerSpecifications.ConfigureGridView(BibGridView.GridConfigurationType.MainViewMode);
             viewBatchInstallerSpecifications.EndDataUpdate();
             gridBatchInstallerSpecifications.DataSource = Engine.BatchInstallerSpecificationCollection;
         }

@@ -8,7 +8,7 @@ namespace TELRAVIK.Bib.MainUI
     using System.Threading;
     using System.Windows.Forms;
     using TELRAVIK.Bib.Common;
-    using TELRAVIK.Bib.Common.Repository;
+    using static TELRAVIK.Bib.Common.Repository;
     using TELRAVIK.Bib.Controls;
     using TELRAVIK.Bib.Properties;
     using TELRAVIK.Bib.MainUI;

@@ -1,5 +1,5 @@
 using TELRAVIK.Bib.Common;
-using TELRAVIK.Bib.Common.SourceInstaller;
+using static TELRAVIK.Bib.Common.SourceInstaller;
 using TELRAVIK.Bib.Controls;
 using System;
 using System.Windows.Forms;

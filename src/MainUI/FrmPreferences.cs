@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using System.ComponentModel;
 using TELRAVIK.Bib.Common;
-using TELRAVIK.Wia.CommonCode.MetaLanguage;
+using static TELRAVIK.Wia.CommonCode.MetaLanguage;
 
 namespace TELRAVIK.Bib.MainUI
 {

@@ -151,7 +151,7 @@ namespace TELRAVIK.Bib.MainUI
 		{
 			if (((Form)this).DialogResult == DialogResult.OK && viewSuiteInstallers.CheckedObjects.Count == 0)
 			{
-				BibMessageBox.Show((Form)(object)this, Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.NoInstallersSelected"), Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.Title.Suite"), BibMessageBox.Buttons.Ok, BibMessageBox.Icon.Error, BibMessageBox.DefaultButton.Ok, (CheckBoxInfo)null, true);
+				BibMessageBox.Show((Form)(object)this, Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.NoInstallersSelected"), Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.Title.Suite"), BibMessageBox.Buttons.Ok, BibMessageBox.Icon.Error, BibMessageBox.DefaultButton.Ok, null, true);
 				e.Cancel = true;
 			}
 		}

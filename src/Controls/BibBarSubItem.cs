@@ -1,0 +1,32 @@
+using System.ComponentModel;
+using TELRAVIK.Bib.Common;
+using DevExpress.XtraBars;
+
+namespace TELRAVIK.Bib.Controls
+{
+    /// <summary>
+    /// Menu with a localized caption.
+    /// </summary>
+    public class BibBarSubItem : BarSubItem, ILocalizableControl
+    {
+        public BibBarSubItem() { }
+
+        #region Properties
+
+        private string lookupStringForText;
+
+        [DefaultValue("[Default]")] public string ResourceLookupForText
+        {
+            get
+            {
+                return StringLocalizer.GetLookupString(lookupStringForText, this, StringLocalizer.LookupStringType.Primary);
+            }
+            set
+            {
+                lookupStringForText = value;
+            }
+        }
+
+        #endregion
+    }
+}
