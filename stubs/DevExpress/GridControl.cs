@@ -300,7 +300,19 @@ namespace DevExpress.XtraGrid
                 GridColumn column = columns[i];
                 DataGridViewColumn tableColumn = this.Columns[i];
                 tableColumn.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : string.Empty;
-                tableColumn.Width = Math.Max(column.Width, tableColumn.MinimumWidth);
+                // As with DevExpress' automatic column width, columns share the view's width in
+                // proportion to their widths; fixed-width columns keep theirs.
+                if (column.OptionsColumn.FixedWidth)
+                {
+                    tableColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+                    tableColumn.Width = Math.Max(column.Width, tableColumn.MinimumWidth);
+                }
+                else
+                {
+                    tableColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                    tableColumn.FillWeight = Math.Max(column.Width, 1);
+                }
+
                 bool resizable = column.OptionsColumn.AllowSize && !column.OptionsColumn.FixedWidth && view.OptionsCustomization.AllowColumnResizing;
                 tableColumn.Resizable = resizable ? DataGridViewTriState.True : DataGridViewTriState.False;
                 ColumnSortOrder order = view.SortInfo.GetSortOrder(column);
@@ -429,6 +441,15 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        /// <summary>The table's own binding may move its current cell; the view's focus is shown again.</summary>
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            this.syncing = true;
+            base.OnBindingContextChanged(e);
+            this.syncing = false;
+            this.grid.RefreshTable(this.grid.MainView);
+        }
+
         /// <summary>The table's own entering may move its current cell; the view's focus is shown again.</summary>
         protected override void OnEnter(EventArgs e)
         {
@@ -436,6 +457,12 @@ namespace DevExpress.XtraGrid
             base.OnEnter(e);
             this.syncing = false;
             this.grid.RefreshTable(this.grid.MainView);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            this.syncing = true;
+            base.Dispose(disposing);
         }
 
         protected override void OnLostFocus(EventArgs e)
@@ -493,11 +520,11 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>Keys go to the view first; Enter and Space do not move the table's row.</summary>
+        /// <summary>Keys go to the view first; the table itself acts only on the other keys (moving the row).</summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
             this.View?.ProcessKeyDown(e);
-            if (!e.Handled && e.KeyCode != Keys.Enter && e.KeyCode != Keys.Space)
+            if (!e.Handled && e.KeyCode != Keys.Enter && e.KeyCode != Keys.Space && e.KeyCode != Keys.Delete)
             {
                 base.OnKeyDown(e);
             }
