@@ -213,6 +213,7 @@ namespace DevExpress.XtraEditors
         {
             base.OnTextChanged(e);
             this.UpdateLayout();
+            this.Invalidate();
         }
 
         protected override void OnSizeChanged(EventArgs e)

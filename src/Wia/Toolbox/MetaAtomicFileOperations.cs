@@ -108,11 +108,17 @@ namespace TELRAVIK.Wia.Toolbox
         }
 
         /// <summary>
-        /// Copies the file to a new flushed temporary file beside it and returns its path.
+        /// Copies the file to a new flushed temporary file beside it and returns its path; null when
+        /// the file does not exist (nothing to copy).
         /// </summary>
         public static string CopyFileToAtomicTempFile(string sourceFileFullPath, string uniqueFileNamePrefix)
         {
             sourceFileFullPath = MetaToolbox.NormalizeSeparators(sourceFileFullPath);
+            if (!File.Exists(sourceFileFullPath))
+            {
+                return null;
+            }
+
             using (FileStream source = File.OpenRead(sourceFileFullPath))
             {
                 string tempFile = GetTempFileName(Path.GetDirectoryName(sourceFileFullPath), uniqueFileNamePrefix, ".tmp");
@@ -127,10 +133,16 @@ namespace TELRAVIK.Wia.Toolbox
         }
 
         /// <summary>
-        /// Moves the temporary file over <paramref name="destinationFileName"/> in <paramref name="directory"/>. Throws on failure.
+        /// Moves the temporary file over <paramref name="destinationFileName"/> in <paramref name="directory"/>; does
+        /// nothing for a null temporary file (see CopyFileToAtomicTempFile). Throws on failure.
         /// </summary>
         public static void ReplaceFileAtomic(string directory, string atomicTempFileFullPath, string destinationFileName, string uniqueFileNamePrefix)
         {
+            if (atomicTempFileFullPath == null)
+            {
+                return;
+            }
+
             MoveOver(atomicTempFileFullPath, Path.Combine(MetaToolbox.NormalizeSeparators(directory), destinationFileName), uniqueFileNamePrefix);
         }
 
