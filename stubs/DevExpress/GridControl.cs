@@ -270,6 +270,8 @@ namespace DevExpress.XtraGrid
             this.BackgroundColor = SystemColors.Window;
             this.BorderStyle = BorderStyle.None;
             this.StandardTab = true;
+            // Columns share the width (see Fill), so there is no horizontal scrolling, as with DevExpress' automatic column width.
+            this.ScrollBars = ScrollBars.Vertical;
         }
 
         private GridView View
@@ -439,6 +441,10 @@ namespace DevExpress.XtraGrid
             {
                 this.View.SortByColumn(column);
             }
+            else if (e.Button == MouseButtons.Right && this.View != null)
+            {
+                this.View.ShowColumnMenu(column, this, this.PointToClient(Control.MousePosition));
+            }
         }
 
         /// <summary>The table's own binding may move its current cell; the view's focus is shown again.</summary>
@@ -471,8 +477,10 @@ namespace DevExpress.XtraGrid
             this.grid.MainView?.OnLostFocus();
         }
 
+        /// <summary>Any click focuses the grid, headers too (Mono's table does not), as the view saves its layout on losing focus.</summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            this.Focus();
             this.viewMouse = this.View != null && this.InRowArea(e.Location);
             if (!this.viewMouse)
             {
@@ -480,7 +488,6 @@ namespace DevExpress.XtraGrid
                 return;
             }
 
-            this.Focus();
             this.View.ProcessMouseDown(e);
         }
 

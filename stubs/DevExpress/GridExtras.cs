@@ -8,8 +8,20 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.Utils.Menu
 {
+    /// <summary>A menu item; the stand-in shows it as a ToolStripMenuItem (a null click leaves it disabled).</summary>
     public class DXMenuItem
     {
+        public DXMenuItem(string caption = null, System.EventHandler click = null)
+        {
+            this.Caption = caption;
+            this.Click = click;
+            this.Visible = true;
+        }
+
+        public string Caption { get; set; }
+
+        public System.EventHandler Click { get; set; }
+
         public bool BeginGroup { get; set; }
 
         public bool Visible { get; set; }
@@ -54,6 +66,7 @@ namespace DevExpress.XtraGrid.Localization
         MenuColumnColumnCustomization,
         MenuColumnFilterEditor,
         MenuColumnGroup,
+        MenuColumnSortAscending,
         MenuColumnSortDescending,
         MenuFooterAverage,
         MenuFooterCount,

@@ -9,11 +9,13 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
+using DevExpress.Utils.Menu;
 using DevExpress.Utils.Serializing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Dragging;
 using DevExpress.XtraGrid.Filter;
+using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.Handler;
@@ -178,10 +180,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public List<ViewFilter> MRUFilters { get; private set; }
 
-        public Form CustomizationForm
-        {
-            get { return null; }
-        }
+        /// <summary>The open column chooser, or null.</summary>
+        public Form CustomizationForm { get; private set; }
 
         public int IndicatorWidth
         {
@@ -554,11 +554,58 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.ApplySelection(selection, focus, true);
         }
 
-        internal void SortByColumn(GridColumn column)
+        internal void SortByColumn(GridColumn column, ColumnSortOrder order = ColumnSortOrder.None)
         {
-            ColumnSortOrder order = this.SortInfo.GetSortOrder(column) == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
+            order = order != ColumnSortOrder.None ? order : this.SortInfo.GetSortOrder(column) == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             this.SortInfo.Clear();
             this.SortInfo.AddRange(new[] { new GridColumnSortInfo(column, order) });
+        }
+
+        /// <summary>
+        /// The column header menu (sorting, grouping, column chooser), adjusted through
+        /// RaisePopupMenuShowing and shown as a context menu; only visible items are shown.
+        /// </summary>
+        internal void ShowColumnMenu(GridColumn column, Control control, Point location)
+        {
+            if (!this.OptionsMenu.EnableColumnMenu)
+            {
+                return;
+            }
+
+            bool sort = column.OptionsColumn.AllowSort != DefaultBoolean.False;
+            DXPopupMenu menu = new DXPopupMenu();
+            Action<GridStringId, EventHandler> add = (id, click) => menu.Items.Add(new DXMenuItem(GridLocalizer.Active.GetLocalizedString(id), click) { Tag = id });
+            add(GridStringId.MenuColumnSortAscending, sort ? (s, e) => this.SortByColumn(column, ColumnSortOrder.Ascending) : (EventHandler)null);
+            add(GridStringId.MenuColumnSortDescending, sort ? (s, e) => this.SortByColumn(column, ColumnSortOrder.Descending) : (EventHandler)null);
+            add(GridStringId.MenuColumnClearSorting, this.SortInfo.Count > 0 ? (s, e) => this.SortInfo.Clear() : (EventHandler)null);
+            add(GridStringId.MenuColumnGroup, null);
+            add(GridStringId.MenuColumnColumnCustomization, (s, e) => this.ShowColumnChooser());
+            this.RaisePopupMenuShowing(new PopupMenuShowingEventArgs(GridMenuType.Column, menu));
+            ContextMenuStrip strip = new ContextMenuStrip();
+            foreach (DXMenuItem item in menu.Items.Where(i => i.Visible))
+            {
+                if (item.BeginGroup && strip.Items.Count > 0)
+                {
+                    strip.Items.Add(new ToolStripSeparator());
+                }
+
+                strip.Items.Add(new ToolStripMenuItem(item.Caption, item.Image, item.Click) { Enabled = item.Click != null });
+            }
+
+            strip.Show(control, location);
+        }
+
+        /// <summary>Opens the column chooser (or brings it to the front); it closes with Escape or its close box.</summary>
+        internal void ShowColumnChooser()
+        {
+            if (this.CustomizationForm == null)
+            {
+                this.CustomizationForm = new ColumnChooserForm(this);
+                this.CustomizationForm.FormClosed += (s, e) => this.CustomizationForm = null;
+                this.CustomizationForm.Show(this.GridControl.FindForm());
+            }
+
+            this.CustomizationForm.Activate();
         }
 
         /// <summary>Takes the selection the user made with the keyboard on screen.</summary>
@@ -915,6 +962,45 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
     }
 
+    /// <summary>
+    /// The column chooser: a check box for each column the user may show or hide; a change shows
+    /// at once. The grid has no focus meanwhile (and Mono does not close owned forms with their
+    /// owner), so each change is told to the view as a focus loss (the program saves its layout then).
+    /// </summary>
+    internal sealed class ColumnChooserForm : Form
+    {
+        public ColumnChooserForm(GridView view)
+        {
+            this.Text = GridLocalizer.Active.GetLocalizedString(GridStringId.MenuColumnColumnCustomization);
+            this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+            this.ShowInTaskbar = false;
+            this.KeyPreview = true;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Bounds = new Rectangle(view.GridControl.PointToScreen(new Point(Math.Max(0, view.GridControl.Width - 200), Math.Max(0, view.GridControl.Height - 220))), new Size(200, 220));
+            CheckedListBox list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false, DisplayMember = "Caption" };
+            foreach (GridColumn column in view.Columns.Cast<GridColumn>().Where(c => c.OptionsColumn.AllowShowHide))
+            {
+                list.Items.Add(column, column.Visible);
+            }
+
+            list.ItemCheck += (s, e) =>
+            {
+                ((GridColumn)list.Items[e.Index]).Visible = e.NewValue == CheckState.Checked;
+                view.OnLostFocus();
+            };
+            this.Controls.Add(list);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Escape)
+            {
+                this.Close();
+            }
+        }
+    }
+
     #region Options
     public class GridOptionsBehavior : ColumnViewOptionsBehavior
     {
@@ -975,6 +1061,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsMenu
     {
+        public GridOptionsMenu()
+        {
+            this.EnableColumnMenu = true;
+        }
+
         public bool EnableColumnMenu { get; set; }
 
         public bool EnableFooterMenu { get; set; }
