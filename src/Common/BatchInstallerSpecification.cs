@@ -535,8 +535,8 @@ namespace TELRAVIK.Bib.Common
 
         private string GetNamesOfInaccessibleSourceInstallersAddedByShortcutOrCopy()
         {
-            // Note we return the inaccessible installers pointed to by shortcuts
-            return ConvertFirstNInstallersToNewlineDelimitedString(SourceInstallers.Where(sourceInstaller => (sourceInstaller.Source == SourceInstaller.InstallerSource.Shortcut) && (!sourceInstaller.IsSourceInstallerAccessible())).ToList(), 22);
+            // Note we return the inaccessible installers pointed to by shortcuts AND those copied into the library
+            return ConvertFirstNInstallersToNewlineDelimitedString(SourceInstallers.Where(sourceInstaller => ((sourceInstaller.Source == SourceInstaller.InstallerSource.Shortcut) || (sourceInstaller.Source == SourceInstaller.InstallerSource.Copy)) && (!sourceInstaller.IsSourceInstallerAccessible())).ToList(), 22);
         }
 
         private string CreateSDF(string tempWorkingDirectory)

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using TELRAVIK.Bib.Common;
-using TELRAVIK.Bib.Controls;
 
 namespace TELRAVIK.Bib.MainUI
 {
@@ -342,7 +341,7 @@ namespace TELRAVIK.Bib.MainUI
             viewBatchInstallerSpecifications.Assign(Common.Repository.Views.BatchInstallerSpecificationView, true);
             gridBatchInstallerSpecifications.ForceInitialize();
             viewBatchInstallerSpecifications.BeginDataUpdate();
-            viewBatchInstallerSpecifications.ConfigureGridView(BibGridView.GridConfigurationType.MainViewMode);
+            viewBatchInstallerSpecifications.ConfigureGridView(TELRAVIK.Bib.Controls.BibGridView.GridConfigurationType.MainViewMode);
             viewBatchInstallerSpecifications.EndDataUpdate();
             gridBatchInstallerSpecifications.DataSource = Engine.BatchInstallerSpecificationCollection;
         }

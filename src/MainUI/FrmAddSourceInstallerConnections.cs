@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Views.Grid;
 using TELRAVIK.Bib.Common;
 using TELRAVIK.Bib.Controls;
 
@@ -50,14 +49,6 @@ namespace TELRAVIK.Bib.MainUI
         private void FrmAddSourceInstallerConnections_Load(object sender, EventArgs e)
         {
             this.lblExplanation.Text = Program.BibStringLocalizer.GetFormattedString("FrmAddSourceInstallerConnections.lblExplanation", this.batchInstallerNameAsTyped);
-        }
-
-        /// <summary>
-        /// A double-clicked row is the only selected one; it is added as Add would.
-        /// </summary>
-        private void ViewSourceInstallers_DoubleClickDataRow(object sender, RowClickEventArgs e)
-        {
-            this.DialogResult = DialogResult.OK;
         }
 
         private void FrmAddSourceInstallerConnections_FormClosing(object sender, FormClosingEventArgs e)
@@ -115,7 +106,6 @@ namespace TELRAVIK.Bib.MainUI
             // 
             this.viewSourceInstallers.GridControl = this.gridSourceInstallers;
             this.viewSourceInstallers.Name = "viewSourceInstallers";
-            this.viewSourceInstallers.DoubleClickDataRow += new TELRAVIK.Bib.Controls.BibGridView.DoubleClickDataRowEventHandler(this.ViewSourceInstallers_DoubleClickDataRow);
             // 
             // pnlMain
             // 

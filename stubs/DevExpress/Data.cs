@@ -8,7 +8,7 @@ namespace DevExpress.Data
 {
     public enum ColumnSortOrder { None, Ascending, Descending }
 
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum UnboundColumnType { Bound, Boolean }
 
     /// <summary>
     /// Holds the list a view shows and passes on its ListChanged notifications.
@@ -89,15 +89,6 @@ namespace DevExpress.Data
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
-        {
-            this.Action = action;
-            this.ControllerRow = controllerRow;
-        }
-
-        public CollectionChangeAction Action { get; private set; }
-
-        public int ControllerRow { get; private set; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);

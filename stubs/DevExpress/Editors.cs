@@ -48,12 +48,9 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public event EventHandler EditValueChanged;
-
-        /// <summary>Shows the new value, then raises EditValueChanged.</summary>
+        /// <summary>Shows the new value.</summary>
         protected virtual void OnEditValueChanged()
         {
-            this.EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Called when a shown setting of Properties changes.</summary>

@@ -70,11 +70,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event SelectionChangedEventHandler SelectionChanged;
 
-        public event RowClickEventHandler RowClick;
-
         public event RowCellCustomDrawEventHandler CustomDrawCell;
 
-        public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
+        /// <summary>Inert: the table draws its own headers.</summary>
+        public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader
+        {
+            add { }
+            remove { }
+        }
 
         public event CustomRowCellEditEventHandler CustomRowCellEdit;
 
@@ -742,7 +745,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected virtual void RaiseRowClick(RowClickEventArgs e)
         {
-            this.RowClick?.Invoke(this, e);
         }
 
         protected virtual void RaiseCustomColumnDisplayText(CustomColumnDisplayTextEventArgs e)
@@ -957,7 +959,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
             if (selectionChanged)
             {
-                this.SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle));
+                this.SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
             }
         }
     }
@@ -1136,14 +1138,14 @@ namespace DevExpress.XtraGrid.Views.Grid
     #endregion
 
     #region Enums and event arguments
-    public enum DrawFocusRectStyle { CellFocus, RowFocus, RowFullFocus, None }
+    public enum DrawFocusRectStyle { None }
 
-    public enum GridMenuType { Column, Group, Summary, User, Row }
+    public enum GridMenuType { Column, Group }
 
     [Flags]
-    public enum GridRowCellState { Default = 0, Dirty = 1, Focused = 2, Selected = 4, GridFocused = 8 }
+    public enum GridRowCellState { Default = 0, Focused = 2 }
 
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+    public enum ShowButtonModeEnum { Default, ShowOnlyInEditor }
 
     public class RowClickEventArgs : DXMouseEventArgs
     {

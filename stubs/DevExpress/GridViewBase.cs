@@ -44,7 +44,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public BaseView()
         {
             this.OptionsLayout = this.CreateOptionsLayout();
-            this.OptionsPrint = this.CreateOptionsPrint();
+            this.CreateOptionsPrint();
             this.Appearances = this.CreateAppearances();
         }
 
@@ -82,8 +82,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public BorderStyles BorderStyle { get; set; }
 
         public OptionsLayoutBase OptionsLayout { get; private set; }
-
-        public ViewPrintOptionsBase OptionsPrint { get; private set; }
 
         public Rectangle ViewRect
         {
@@ -360,11 +358,8 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
         {
-            this.PrevFocusedRowHandle = prevFocusedRowHandle;
             this.FocusedRowHandle = focusedRowHandle;
         }
-
-        public int PrevFocusedRowHandle { get; private set; }
 
         public int FocusedRowHandle { get; private set; }
     }

@@ -9,7 +9,7 @@ using Source = TELRAVIK.Bib.Common.SourceInstaller.InstallerSource;
 
 namespace TELRAVIK.Bib.Tests
 {
-    /// <summary>The Engine's start: defaults, data kept between starts, preferences, recovery (issues 3, 5, 9).</summary>
+    /// <summary>The Engine's start: defaults, data kept between starts, preferences, recovery .</summary>
     public class EngineStartTests : BibTest
     {
         [Fact]

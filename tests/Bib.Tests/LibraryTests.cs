@@ -11,7 +11,7 @@ using Source = TELRAVIK.Bib.Common.SourceInstaller.InstallerSource;
 
 namespace TELRAVIK.Bib.Tests
 {
-    /// <summary>The library of source installers: adding, importing and deleting (issue 7).</summary>
+    /// <summary>The library of source installers: adding, importing and deleting.</summary>
     public class LibraryTests : BibTest
     {
         /// <summary>The library's installer folders.</summary>

@@ -13,7 +13,7 @@ using Assert = Xunit.Assert;
 
 namespace TELRAVIK.Bib.Tests
 {
-    /// <summary>The program's forms get all their texts from the string resources (issue 6).</summary>
+    /// <summary>The program's forms get all their texts from the string resources.</summary>
     public class LocalizationTests : BibTest
     {
         /// <summary>True for a text left empty that its resource key does not mean to be empty.</summary>

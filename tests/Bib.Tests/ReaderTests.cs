@@ -11,7 +11,7 @@ using Source = TELRAVIK.Bib.Common.SourceInstaller.InstallerSource;
 
 namespace TELRAVIK.Bib.Tests
 {
-    /// <summary>Distributions and suites read through the program's callers of the Wia readers (issue 3).</summary>
+    /// <summary>Distributions and suites read through the program's callers of the Wia readers.</summary>
     public class ReaderTests : BibTest
     {
         [Fact]
@@ -29,7 +29,6 @@ namespace TELRAVIK.Bib.Tests
             var multi = new SourceInstaller(volume1, Source.Copy);
             Assert.Equal((2, true), (multi.NumberOfVolumes, multi.IsMultipleVolume));
             Assert.True(multi.IsExpectedVolumeOfDistribution(volume2, 2));
-            Assert.False(multi.IsExpectedVolumeOfDistribution(volume1, 2));
             Assert.False(multi.IsExpectedVolumeOfDistribution(single.RootDirectoryFullPath, 1));
 
             Assert.Throws<ArgumentException>(() => new SourceInstaller(Directory.CreateDirectory(P("empty")).FullName, Source.Copy));

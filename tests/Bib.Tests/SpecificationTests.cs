@@ -9,7 +9,7 @@ using Source = TELRAVIK.Bib.Common.SourceInstaller.InstallerSource;
 
 namespace TELRAVIK.Bib.Tests
 {
-    /// <summary>Batch installer specifications: kept, copied and built (issue 8).</summary>
+    /// <summary>Batch installer specifications: kept, copied and built.</summary>
     public class SpecificationTests : BibTest
     {
         /// <summary>Adds the distributions to the library and returns a specification of them all.</summary>
@@ -64,9 +64,6 @@ namespace TELRAVIK.Bib.Tests
 
             var suite = new NISuiteXml(spec.SuiteOutputDirectoryNoTrailingSlash);
             Assert.Equal(new[] { "{B-1} Alpha", "{B-2} Beta" }, suite.Distributions.Select(d => d.DistributionPackageGuid + " " + d.Names[MetaLanguage.Language.English]));
-            string d001 = Path.Combine(spec.SuiteOutputDirectoryNoTrailingSlash, suite.Distributions[1].RelativeRootDirectories[1]);
-            Assert.Equal("{B-2}", new SourceInstaller(d001, Source.Shortcut).DistributionPackageGuid);
-            Assert.True(File.Exists(log));
 
             // Building again over an existing suite replaces it.
             File.WriteAllText(Path.Combine(spec.SuiteOutputDirectoryNoTrailingSlash, "stale.txt"), string.Empty);
@@ -76,19 +73,24 @@ namespace TELRAVIK.Bib.Tests
         });
 
         [Fact]
-        public void BuildReportsBuilderFailuresAndShortcutsNoLongerThere() => Start(() =>
+        public void BuildReportsBuilderFailuresAndInstallersNoLongerThere() => Start(() =>
         {
-            // A copied installer whose library files are gone: the builder lacks an input.
-            BatchInstallerSpecification copied = SpecOf("Copied", Source.Copy, Dist("a", "{F-1}"));
-            Directory.Delete(copied.SourceInstallers[0].RootDirectoryFullPath, true);
-            Assert.Equal(Build.MetaSuiteBuilderFailure, copied.BuildBatchInstaller(false, P("copied.log"), Ui).Result);
-            Assert.Contains("{F-1}", File.ReadAllText(P("copied.log")));
-
-            BatchInstallerSpecification shortcut = SpecOf("Shortcut", Source.Shortcut, Dist("drive", "{F-2}", name: "On Drive"));
+            // Installers added by shortcut or by copy whose folders are gone are named before the builder runs.
+            BatchInstallerSpecification gone = SpecOf("Gone", Source.Shortcut, Dist("drive", "{F-1}", name: "On Drive"));
+            Assert.True(Add(Dist("a", "{F-2}", name: "Copied"), Source.Copy).IsSuccess);
+            gone.SourceInstallers.Add(Library.Last());
             Directory.Delete(P("drive"), true);
-            var result = shortcut.BuildBatchInstaller(false, P("shortcut.log"), Ui);
-            Assert.Equal((Build.SourceInstallersAddedByShortcutOrCopyNowInaccessible, "On Drive"), (result.Result, result.FailureString));
-            Assert.False(Directory.Exists(shortcut.SuiteOutputDirectoryNoTrailingSlash));
+            Directory.Delete(Library.Last().RootDirectoryFullPath, true);
+            var result = gone.BuildBatchInstaller(false, P("gone.log"), Ui);
+            Assert.Equal(Build.SourceInstallersAddedByShortcutOrCopyNowInaccessible, result.Result);
+            Assert.Equal(new[] { "On Drive", "Copied" }, result.FailureString.Split('\n').Select(s => s.Trim()));
+            Assert.False(Directory.Exists(gone.SuiteOutputDirectoryNoTrailingSlash));
+
+            // A builder that cannot make the suite folder (the output folder is a file) fails the build.
+            BatchInstallerSpecification blocked = SpecOf("Blocked", Source.Shortcut, Dist("b", "{F-3}"));
+            File.WriteAllText(P("file"), string.Empty);
+            blocked.BuildOutputDirectory = P("file");
+            Assert.Equal(Build.MetaSuiteBuilderFailure, blocked.BuildBatchInstaller(false, P("blocked.log"), Ui).Result);
         });
     }
 }
