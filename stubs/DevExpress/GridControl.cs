@@ -246,22 +246,25 @@ namespace DevExpress.XtraGrid
     }
 
     /// <summary>
-    /// The table on screen: a read-only, virtual-mode DataGridView whose columns are the view's
-    /// visible columns and whose rows are the view's rows. The view keeps the selection; clicks
-    /// on rows go to the view's handler, keyboard moves made by the table are taken back.
+    /// The table on screen: a virtual-mode DataGridView whose columns are the view's visible
+    /// columns and whose rows are the view's rows, below the auto-filter (search) row while the
+    /// view shows it. Only search cells can be edited; their text filters the view as it is typed.
+    /// The view keeps the selection; clicks on rows go to the view's handler, keyboard moves made
+    /// by the table are taken back.
     /// </summary>
     internal sealed class GridTable : DataGridView
     {
         private readonly GridControl grid;
         private bool syncing;
         private bool viewMouse;
+        private bool filterRowShown;
+        private GridColumn searchColumn;
 
         public GridTable(GridControl grid)
         {
             this.grid = grid;
             this.Dock = DockStyle.Fill;
             this.VirtualMode = true;
-            this.ReadOnly = true;
             this.AllowUserToAddRows = false;
             this.AllowUserToDeleteRows = false;
             this.AllowUserToResizeRows = false;
@@ -337,17 +340,24 @@ namespace DevExpress.XtraGrid
                 this.ColumnHeadersHeight = view.ColumnPanelRowHeight;
             }
 
-            int rowCount = this.Columns.Count == 0 ? 0 : view.RowCount;
+            this.filterRowShown = view.OptionsView.ShowAutoFilterRow && this.Columns.Count > 0;
+            int rowCount = this.Columns.Count == 0 ? 0 : view.RowCount + (this.filterRowShown ? 1 : 0);
             if (this.RowCount != rowCount)
             {
                 this.RowCount = rowCount;
             }
 
-            this.CurrentCell = view.IsDataRow(view.FocusedRowHandle) && this.Columns.Count > 0 ? this[0, view.FocusedRowHandle] : null;
+            // A search cell being typed in stays current.
+            int focusedRow = this.TableRowOf(view.FocusedRowHandle);
+            if (this.CurrentCell == null || this.CurrentCell.RowIndex != focusedRow)
+            {
+                this.CurrentCell = focusedRow >= 0 && focusedRow < this.RowCount ? this[0, focusedRow] : null;
+            }
+
             this.ClearSelection();
             foreach (int rowHandle in view.GetSelectedRows())
             {
-                this.Rows[rowHandle].Selected = true;
+                this.Rows[this.TableRowOf(rowHandle)].Selected = true;
             }
 
             this.Invalidate();
@@ -361,9 +371,9 @@ namespace DevExpress.XtraGrid
             switch (hit.Type)
             {
                 case DataGridViewHitTestType.Cell:
-                    return new GridHitInfo(GridHitTest.RowCell, hit.RowIndex, column);
+                    return new GridHitInfo(GridHitTest.RowCell, this.RowHandleOf(hit.RowIndex), column);
                 case DataGridViewHitTestType.RowHeader:
-                    return new GridHitInfo(GridHitTest.RowIndicator, hit.RowIndex, null);
+                    return new GridHitInfo(GridHitTest.RowIndicator, this.RowHandleOf(hit.RowIndex), null);
                 case DataGridViewHitTestType.ColumnHeader:
                     return new GridHitInfo(GridHitTest.Column, GridControl.InvalidRowHandle, column);
                 default:
@@ -381,35 +391,82 @@ namespace DevExpress.XtraGrid
         {
             base.OnCellValueNeeded(e);
             DataGridViewColumn tableColumn = this.Columns[e.ColumnIndex];
-            if (this.View != null && this.View.IsDataRow(e.RowIndex))
+            int rowHandle = this.RowHandleOf(e.RowIndex);
+            if (this.View != null && (this.View.IsDataRow(rowHandle) || this.View.IsFilterRow(rowHandle)))
             {
-                e.Value = this.View.GetCellValue(e.RowIndex, (GridColumn)tableColumn.Tag, tableColumn is DataGridViewCheckBoxColumn);
+                e.Value = this.View.GetCellValue(rowHandle, (GridColumn)tableColumn.Tag, tableColumn is DataGridViewCheckBoxColumn);
             }
         }
 
+        /// <summary>Search cells are never drawn selected.</summary>
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             base.OnCellFormatting(e);
-            if (this.View != null && this.View.IsDataRow(e.RowIndex))
+            int rowHandle = this.RowHandleOf(e.RowIndex);
+            if (this.View != null && (this.View.IsDataRow(rowHandle) || this.View.IsFilterRow(rowHandle)))
             {
-                Color color = this.View.GetCellForeColor(e.RowIndex, (GridColumn)this.Columns[e.ColumnIndex].Tag);
-                if (this.View.IsRowSelected(e.RowIndex))
+                AppearanceObject appearance = this.View.GetCellAppearance(rowHandle, (GridColumn)this.Columns[e.ColumnIndex].Tag);
+                if (this.View.IsFilterRow(rowHandle))
                 {
-                    e.CellStyle.SelectionForeColor = color;
+                    e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = appearance.ForeColor;
+                    e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = appearance.BackColor;
+                }
+                else if (this.View.IsRowSelected(rowHandle))
+                {
+                    e.CellStyle.SelectionForeColor = appearance.ForeColor;
                 }
                 else
                 {
-                    e.CellStyle.ForeColor = color;
+                    e.CellStyle.ForeColor = appearance.ForeColor;
                 }
             }
+        }
+
+        /// <summary>A search cell whose editor is not a check box shows no check box.</summary>
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            if (this.View != null && e.ColumnIndex >= 0 && this.View.IsFilterRow(this.RowHandleOf(e.RowIndex)) && this.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn
+                && !(this.View.GetAutoFilterEditor((GridColumn)this.Columns[e.ColumnIndex].Tag) is RepositoryItemCheckEdit))
+            {
+                e.PaintBackground(e.ClipBounds, false);
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>Only search cells of columns that allow it, with an editor that takes text, are edited.</summary>
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            base.OnCellBeginEdit(e);
+            GridColumn column = (GridColumn)this.Columns[e.ColumnIndex].Tag;
+            RepositoryItem editor = this.View?.GetAutoFilterEditor(column);
+            e.Cancel |= this.View == null || !this.View.IsFilterRow(this.RowHandleOf(e.RowIndex)) || !column.OptionsFilter.AllowAutoFilter
+                || editor is RepositoryItemCheckEdit || (editor != null && editor.ReadOnly);
+        }
+
+        /// <summary>The edit box starts with the typed search text (not the placeholder); each change filters the view.</summary>
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            base.OnEditingControlShowing(e);
+            GridColumn column = (GridColumn)this.CurrentCell.OwningColumn.Tag;
+            e.Control.Text = this.View.GetRowCellValue(GridControl.AutoFilterRowHandle, column) as string ?? string.Empty;
+            e.Control.TextChanged -= this.OnSearchTextChanged;
+            e.Control.TextChanged += this.OnSearchTextChanged;
+            this.searchColumn = column;
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            this.searchColumn = null;
+            base.OnCellEndEdit(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (this.View != null && this.RowCount == 0)
+            if (this.View != null && this.View.RowCount == 0)
             {
-                int top = this.ColumnHeadersVisible ? this.ColumnHeadersHeight : 0;
+                int top = (this.ColumnHeadersVisible ? this.ColumnHeadersHeight : 0) + (this.filterRowShown ? this.Rows[0].Height : 0);
                 this.View.DrawEmptyForeground(e.Graphics, new Rectangle(0, top, this.ClientSize.Width, this.ClientSize.Height - top));
             }
         }
@@ -419,8 +476,8 @@ namespace DevExpress.XtraGrid
             base.OnSelectionChanged(e);
             if (!this.syncing && this.View != null)
             {
-                List<int> selection = this.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).ToList();
-                this.View.PullSelection(selection, this.CurrentCellAddress.Y >= 0 ? this.CurrentCellAddress.Y : this.View.FocusedRowHandle);
+                List<int> selection = this.SelectedRows.Cast<DataGridViewRow>().Select(r => this.RowHandleOf(r.Index)).ToList();
+                this.View.PullSelection(selection, this.CurrentCellAddress.Y >= 0 ? this.RowHandleOf(this.CurrentCellAddress.Y) : this.View.FocusedRowHandle);
             }
         }
 
@@ -477,7 +534,10 @@ namespace DevExpress.XtraGrid
             this.grid.MainView?.OnLostFocus();
         }
 
-        /// <summary>Any click focuses the grid, headers too (Mono's table does not), as the view saves its layout on losing focus.</summary>
+        /// <summary>
+        /// Any click focuses the grid, headers too (Mono's table does not), as the view saves its
+        /// layout on losing focus. A click on a search cell starts typing there.
+        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             this.Focus();
@@ -485,6 +545,11 @@ namespace DevExpress.XtraGrid
             if (!this.viewMouse)
             {
                 base.OnMouseDown(e);
+                if (this.filterRowShown && this.CurrentCellAddress.Y == 0 && this.HitTest(e.X, e.Y).RowIndex == 0)
+                {
+                    this.BeginEdit(true);
+                }
+
                 return;
             }
 
@@ -537,8 +602,15 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        /// <summary>Enter ends typing in a search cell; otherwise it goes to the view.</summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
+            if ((keyData & Keys.KeyCode) == Keys.Enter && this.IsCurrentCellInEditMode)
+            {
+                this.EndEdit();
+                return true;
+            }
+
             if ((keyData & Keys.KeyCode) == Keys.Enter)
             {
                 this.OnKeyDown(new KeyEventArgs(keyData));
@@ -557,10 +629,31 @@ namespace DevExpress.XtraGrid
             }
         }
 
+        /// <summary>True on data rows (and below them), where the view handles the mouse.</summary>
         private bool InRowArea(Point pt)
         {
-            DataGridViewHitTestType type = this.HitTest(pt.X, pt.Y).Type;
-            return type == DataGridViewHitTestType.Cell || type == DataGridViewHitTestType.RowHeader || type == DataGridViewHitTestType.None;
+            HitTestInfo hit = this.HitTest(pt.X, pt.Y);
+            bool row = hit.Type == DataGridViewHitTestType.Cell || hit.Type == DataGridViewHitTestType.RowHeader;
+            return (row && !(this.filterRowShown && hit.RowIndex == 0)) || hit.Type == DataGridViewHitTestType.None;
+        }
+
+        /// <summary>The view's row handle of a table row: the search row first, while it is shown.</summary>
+        private int RowHandleOf(int tableRow)
+        {
+            return !this.filterRowShown ? tableRow : tableRow == 0 ? GridControl.AutoFilterRowHandle : tableRow - 1;
+        }
+
+        private int TableRowOf(int rowHandle)
+        {
+            return rowHandle == GridControl.AutoFilterRowHandle ? (this.filterRowShown ? 0 : -1) : rowHandle + (this.filterRowShown ? 1 : 0);
+        }
+
+        private void OnSearchTextChanged(object sender, EventArgs e)
+        {
+            if (this.searchColumn != null && this.View != null)
+            {
+                this.View.SetRowCellValue(GridControl.AutoFilterRowHandle, this.searchColumn, ((Control)sender).Text);
+            }
         }
     }
 }

@@ -24,8 +24,9 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 namespace DevExpress.XtraGrid.Views.Grid
 {
     /// <summary>
-    /// A table view of the bound list. A row handle is the index of a row in the sorted row list;
-    /// GridControl.AutoFilterRowHandle (-999997) stands for the auto-filter row, which holds no data.
+    /// A table view of the bound list. A row handle is the index of a row in the filtered, sorted
+    /// row list; GridControl.AutoFilterRowHandle (-999997) stands for the auto-filter (search) row,
+    /// whose cells hold the texts typed there.
     /// </summary>
     public class GridView : BaseView
     {
@@ -35,6 +36,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         private List<int> selectedRows = new List<int>();
         private int focusedRowHandle = GridControl.InvalidRowHandle;
         private int selectionAnchor = GridControl.InvalidRowHandle;
+        private readonly Dictionary<GridColumn, string> autoFilterTexts = new Dictionary<GridColumn, string>();
+        private bool activeFilterEnabled = true;
         private GridViewInfo viewInfo;
         private GridHandler handler;
         private RowClickEventArgs pendingRowClick;
@@ -173,12 +176,38 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return null; }
         }
 
-        public bool ActiveFilterEnabled { get; set; }
+        /// <summary>Whether the texts typed in the auto-filter row filter the rows.</summary>
+        public bool ActiveFilterEnabled
+        {
+            get
+            {
+                return this.activeFilterEnabled;
+            }
 
-        /// <summary>Always null: the stand-in does not filter.</summary>
+            set
+            {
+                this.activeFilterEnabled = value;
+                this.RefreshData();
+            }
+        }
+
+        /// <summary>
+        /// The texts typed in the auto-filter row, each a begins-with condition on its column, joined
+        /// by And; null when nothing is typed.
+        /// </summary>
         public CriteriaOperator ActiveFilterCriteria
         {
-            get { return null; }
+            get
+            {
+                if (this.autoFilterTexts.Count == 0)
+                {
+                    return null;
+                }
+
+                GroupOperator criteria = new GroupOperator();
+                criteria.Operands.AddRange(this.autoFilterTexts.Values.Select(text => new BinaryOperator { RightOperand = new OperandValue { Value = text } }));
+                return criteria;
+            }
         }
 
         public List<ViewFilter> MRUFilters { get; private set; }
@@ -264,14 +293,47 @@ namespace DevExpress.XtraGrid.Views.Grid
             return this.IsDataRow(rowHandle) ? this.rows[rowHandle] : null;
         }
 
+        /// <summary>The cell's value; in the auto-filter row, the text typed there while the filter is on, else null.</summary>
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
+            if (this.IsFilterRow(rowHandle))
+            {
+                string text;
+                return this.activeFilterEnabled && this.autoFilterTexts.TryGetValue(column, out text) ? text : null;
+            }
+
             return this.IsDataRow(rowHandle) ? this.GetRowValue(this.rows[rowHandle], column) : null;
         }
 
-        /// <summary>Sets the property at the column's FieldName, or passes the value to CustomUnboundColumnData.</summary>
+        /// <summary>
+        /// Sets the property at the column's FieldName, or passes the value to CustomUnboundColumnData.
+        /// In the auto-filter row it sets the column's search text (empty removes it) and filters the
+        /// rows again; a text typed while the filter is off starts a new filter.
+        /// </summary>
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
         {
+            if (this.IsFilterRow(rowHandle))
+            {
+                if (!this.activeFilterEnabled)
+                {
+                    this.autoFilterTexts.Clear();
+                    this.activeFilterEnabled = true;
+                }
+
+                string text = Convert.ToString(value);
+                if (string.IsNullOrEmpty(text))
+                {
+                    this.autoFilterTexts.Remove(column);
+                }
+                else
+                {
+                    this.autoFilterTexts[column] = text;
+                }
+
+                this.RefreshData();
+                return;
+            }
+
             object row = this.GetRow(rowHandle);
             if (row == null)
             {
@@ -486,17 +548,22 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return value is bool && (bool)value;
             }
 
-            CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, rowHandle, value, value == null ? string.Empty : value.ToString());
-            this.RaiseCustomColumnDisplayText(e);
-            return e.DisplayText;
+            return this.GetDisplayText(rowHandle, column, value);
         }
 
-        /// <summary>The text colour of a cell after the CustomDrawCell hook.</summary>
-        internal Color GetCellForeColor(int rowHandle, GridColumn column)
+        /// <summary>The colours of a cell after the GetRowCellStyle and CustomDrawCell hooks.</summary>
+        internal AppearanceObject GetCellAppearance(int rowHandle, GridColumn column)
         {
             AppearanceObject appearance = (AppearanceObject)(this.IsRowSelected(rowHandle) ? this.Appearance.SelectedRow : this.Appearance.Row).Clone();
+            appearance = this.RaiseGetRowCellStyle(rowHandle, column, rowHandle == this.focusedRowHandle ? GridRowCellState.Focused : GridRowCellState.Default, appearance);
             this.RaiseCustomDrawCell(new RowCellCustomDrawEventArgs(null, appearance, column, rowHandle, new GridCellInfo(column, rowHandle)));
-            return appearance.ForeColor;
+            return appearance;
+        }
+
+        /// <summary>The editor of a cell of the auto-filter row.</summary>
+        internal RepositoryItem GetAutoFilterEditor(GridColumn column)
+        {
+            return this.RequestCellEditor(new GridCellInfo(column, GridControl.AutoFilterRowHandle));
         }
 
         internal void DrawEmptyForeground(Graphics graphics, Rectangle bounds)
@@ -512,20 +579,32 @@ namespace DevExpress.XtraGrid.Views.Grid
             this.RefreshData();
         }
 
+        /// <summary>Raises the hook, then shows the view again (the hook may show or hide the auto-filter row).</summary>
         internal void OnGridDataSourceChanged()
         {
             this.RaiseDataSourceChanged();
+            this.LayoutChanged();
         }
 
         /// <summary>
-        /// Reads and sorts the rows again. Selected and focused rows stay selected and focused by
-        /// object; when the focused row is gone, the row now at its place is focused.
+        /// Reads, filters and sorts the rows again. A row passes the filter when its display text in
+        /// each column with a search text begins with that text, ignoring case. Selected and focused
+        /// rows stay selected and focused by object; when the focused row is gone, the row now at its
+        /// place is focused.
         /// </summary>
         internal void RefreshData()
         {
             List<object> selectedObjects = this.selectedRows.ConvertAll(h => this.rows[h]);
             object focusedObject = this.GetRow(this.focusedRowHandle);
             IEnumerable<object> source = this.DataController.GetRows();
+            if (this.activeFilterEnabled)
+            {
+                foreach (KeyValuePair<GridColumn, string> filter in this.autoFilterTexts)
+                {
+                    source = source.Where(row => this.GetDisplayText(GridControl.InvalidRowHandle, filter.Key, this.GetRowValue(row, filter.Key)).StartsWith(filter.Value, StringComparison.CurrentCultureIgnoreCase)).ToList();
+                }
+            }
+
             IOrderedEnumerable<object> sorted = null;
             foreach (GridColumnSortInfo info in this.SortInfo)
             {
@@ -698,6 +777,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                 writer.Write(LayoutKey(info.Column));
                 writer.Write((int)info.SortOrder);
             }
+
+            writer.Write(this.autoFilterTexts.Count);
+            foreach (KeyValuePair<GridColumn, string> filter in this.autoFilterTexts)
+            {
+                writer.Write(LayoutKey(filter.Key));
+                writer.Write(filter.Value);
+            }
+
+            writer.Write(this.activeFilterEnabled);
         }
 
         internal override void ReadLayout(BinaryReader reader)
@@ -726,6 +814,19 @@ namespace DevExpress.XtraGrid.Views.Grid
                     sort.Add(new GridColumnSortInfo(column, order));
                 }
             }
+
+            this.autoFilterTexts.Clear();
+            for (int count = reader.ReadInt32(); count > 0; count--)
+            {
+                GridColumn column = this.FindColumn(reader.ReadString());
+                string text = reader.ReadString();
+                if (column != null)
+                {
+                    this.autoFilterTexts[column] = text;
+                }
+            }
+
+            this.activeFilterEnabled = reader.ReadBoolean();
 
             this.SortInfo.Clear();
             this.SortInfo.AddRange(sort.ToArray());
@@ -899,6 +1000,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         private static string LayoutKey(GridColumn column)
         {
             return string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name;
+        }
+
+        private string GetDisplayText(int rowHandle, GridColumn column, object value)
+        {
+            CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(column, rowHandle, value, value == null ? string.Empty : value.ToString());
+            this.RaiseCustomColumnDisplayText(e);
+            return e.DisplayText;
         }
 
         private GridColumn FindColumn(string layoutKey)

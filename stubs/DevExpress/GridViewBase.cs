@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Base
     [ToolboxItem(false)]
     public class BaseView : Component, ISupportInitialize
     {
-        private const string LayoutHeader = "DevExpressStandInGridLayout1";
+        private const string LayoutHeader = "DevExpressStandInGridLayout2";
 
         private GridControl gridControl;
         private int updateCount;
@@ -150,7 +150,7 @@ namespace DevExpress.XtraGrid.Views.Base
             this.BorderStyle = v.BorderStyle;
         }
 
-        /// <summary>Writes the column layout (visibility, order, width) and the sort order.</summary>
+        /// <summary>Writes the column layout (visibility, order, width), the sort order and the auto-filter texts.</summary>
         public void SaveLayoutToStream(Stream stream)
         {
             using (BinaryWriter writer = new BinaryWriter(stream, System.Text.Encoding.UTF8, true))
