@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TELRAVIK.Bib.Common;
+using TELRAVIK.Bib.Controls;
 using Xunit;
 using Xunit.Sdk;
 
@@ -15,8 +18,9 @@ using Xunit.Sdk;
 namespace TELRAVIK.Bib.Tests
 {
     /// <summary>
-    /// Base of every test: an empty BIB data folder, a temp folder <see cref="T"/> deleted afterwards,
-    /// the suite builder where the program looks for it, and program starts in fresh AppDomains.
+    /// Base of every test: an empty BIB data folder, default settings, a temp folder <see cref="T"/>
+    /// deleted afterwards, the suite builder where the program looks for it, and program starts in
+    /// fresh AppDomains.
     /// </summary>
     public abstract class BibTest : IDisposable
     {
@@ -32,6 +36,7 @@ namespace TELRAVIK.Bib.Tests
             if (Directory.Exists(DataDir))
                 Directory.Delete(DataDir, true);
             AppDomain.CurrentDomain.SetData("temp", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BibTest-" + Guid.NewGuid().ToString("N"))).FullName);
+            AppDomain.CurrentDomain.SetData("fresh", true);
             if (!File.Exists(this.builder))
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MetaSuiteBuilder.exe"), this.builder);
@@ -72,6 +77,8 @@ namespace TELRAVIK.Bib.Tests
             try
             {
                 domain.SetData("temp", T);
+                domain.SetData("fresh", AppDomain.CurrentDomain.GetData("fresh"));
+                AppDomain.CurrentDomain.SetData("fresh", null);
                 domain.SetData("body", body);
                 domain.DoCallBack(RunStart);
                 if (domain.GetData("failure") != null)
@@ -89,6 +96,9 @@ namespace TELRAVIK.Bib.Tests
             {
                 typeof(Program).GetField("applicationRunning", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // A test's first start has the default settings (window bounds, grid layouts).
+                if (AppDomain.CurrentDomain.GetData("fresh") != null)
+                    Properties.Settings.Default.Reset();
                 Xunit.Assert.True(Engine.LoadEngine());
                 try
                 {
@@ -106,6 +116,66 @@ namespace TELRAVIK.Bib.Tests
                 AppDomain.CurrentDomain.SetData("failure", e.ToString());
             }
         }
+
+        /// <summary>
+        /// Runs <paramref name="show"/>, which shows a modal dialog, and each step in turn when the
+        /// program waits for the user, on the form then on top (a step may open or close dialogs).
+        /// A dialog still waiting when the steps are done is closed, and fails the test.
+        /// </summary>
+        protected static void Drive(Action show, params Action<Form>[] steps)
+        {
+            int next = 0;
+            string leftOpen = null;
+            EventHandler idle = (sender, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (top == null || top.DialogResult != DialogResult.None)
+                    return;
+                if (next < steps.Length)
+                    steps[next++](top);
+                else
+                {
+                    leftOpen = top.GetType().Name;
+                    top.Close();
+                }
+            };
+            Application.Idle += idle;
+            try
+            {
+                show();
+            }
+            finally
+            {
+                Application.Idle -= idle;
+            }
+
+            Xunit.Assert.Equal((steps.Length, null), (next, leftOpen));
+        }
+
+        /// <summary>Calls a control's protected event method, such as OnMouseClick, as the window system would.</summary>
+        protected static void Raise(Control control, string onEvent, EventArgs e) =>
+            control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+
+        protected static MouseEventArgs Left(Point p) => new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+
+        /// <summary>Clicks the cell in <paramref name="column"/> of the grid row showing <paramref name="text"/>.</summary>
+        protected static void Click(DataGridView table, string text, int column)
+        {
+            int row = table.Rows.Cast<DataGridViewRow>().Single(r => r.Cells.Cast<DataGridViewCell>().Any(c => Equals(c.FormattedValue, text))).Index;
+            Rectangle cell = table.GetCellDisplayRectangle(column, row, false);
+            Raise(table, "OnMouseDown", Left(cell.Location + new Size(cell.Width / 2, cell.Height / 2)));
+            Raise(table, "OnMouseUp", Left(cell.Location + new Size(cell.Width / 2, cell.Height / 2)));
+        }
+
+        /// <summary>The controls of type <typeparamref name="TControl"/> under <paramref name="parent"/>, shown ones only.</summary>
+        protected static IEnumerable<TControl> Shown<TControl>(Control parent) where TControl : Control =>
+            parent.Controls.Cast<Control>().Where(c => c.Visible).SelectMany(c => (c is TControl t ? new[] { t } : new TControl[0]).Concat(Shown<TControl>(c)));
+
+        /// <summary>The table on screen of the one grid shown under <paramref name="parent"/>.</summary>
+        protected static DataGridView Table(Control parent) => Shown<BibGridControl>(parent).Single().Controls.OfType<DataGridView>().Single();
+
+        /// <summary>The control named <paramref name="name"/> on <paramref name="form"/>.</summary>
+        protected static TControl Named<TControl>(Form form, string name) where TControl : Control => (TControl)form.Controls.Find(name, true).Single();
 
         /// <summary>
         /// Writes a distribution volume in T/<paramref name="folder"/>: nidist.id (no volume count

@@ -2,8 +2,11 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using TELRAVIK.Bib.Common;
+using TELRAVIK.Bib.Controls;
+using TELRAVIK.Bib.MainUI;
 using Xunit;
 using Assert = Xunit.Assert;
 using Result = TELRAVIK.Bib.Common.Engine.AddResultInfo.AddResult;
@@ -64,10 +67,19 @@ namespace TELRAVIK.Bib.Tests
             Dist("Suite/d2", "{I-3}", name: "Three");
             string suite = Suite("Suite", string.Empty, Entry("{I-1}", "One", "d0"), Entry("{I-2}", "Two", "d1 d1v2"), Entry("{I-3}", "Three", "d2"));
 
-            // What the selection dialog does on OK: the ticked installers go to SelectedInstallers.
+            // The selection dialog refuses Add with nothing ticked; on Add the ticked installers are selected.
             var importer = new SuiteImporter(suite, Source.Copy, null, Ui);
-            foreach (NISuiteXmlDistributionInfo ticked in importer.Installers.Where(i => i.InstallerDisplayName.Text != "Three").ToList())
-                importer.SelectedInstallers.Add(ticked);
+            Drive(
+                () => FrmSelectFromSuite.ShowSelectionDialog(importer),
+                select => Named<BibSimpleButton>(select, "btnAdd").PerformClick(),
+                refusal => Assert.IsType<BibMessageBoxDesigner>(refusal).Close(),
+                select =>
+                {
+                    DataGridView table = Table(select);
+                    Click(table, "One", 0);
+                    Click(table, "Two", 0);
+                    Named<BibSimpleButton>(select, "btnAdd").PerformClick();
+                });
             Assert.True(importer.AddSelectedInstallersToLibrary().IsSuccess);
 
             Assert.Equal(new[] { "{I-1}", "{I-2}" }, Library.Select(i => i.DistributionPackageGuid).OrderBy(g => g));
