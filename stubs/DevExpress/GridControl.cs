@@ -439,9 +439,9 @@ namespace DevExpress.XtraGrid
         {
             base.OnCellBeginEdit(e);
             GridColumn column = (GridColumn)this.Columns[e.ColumnIndex].Tag;
-            RepositoryItem editor = this.View?.GetAutoFilterEditor(column);
-            e.Cancel |= this.View == null || !this.View.IsFilterRow(this.RowHandleOf(e.RowIndex)) || !column.OptionsFilter.AllowAutoFilter
-                || editor is RepositoryItemCheckEdit || (editor != null && editor.ReadOnly);
+            bool search = this.View != null && this.View.IsFilterRow(this.RowHandleOf(e.RowIndex)) && column.OptionsFilter.AllowAutoFilter;
+            RepositoryItem editor = search ? this.View.GetAutoFilterEditor(column) : null;
+            e.Cancel |= !search || editor is RepositoryItemCheckEdit || (editor != null && editor.ReadOnly);
         }
 
         /// <summary>The edit box starts with the typed search text (not the placeholder); each change filters the view.</summary>
