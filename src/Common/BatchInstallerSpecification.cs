@@ -398,13 +398,12 @@ namespace TELRAVIK.Bib.Common
         }
 
         /// <summary>
-        /// This hash is case-sensitive while Equals ignores case, so names that differ only by case
-        /// may hash differently.
+        /// Hashes the name without regard to case, as Equals compares it.
         /// </summary>
         public override int GetHashCode()
         {
             // All we care about is that names are unique
-            return Name.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name);
         }
 
         public override string ToString()

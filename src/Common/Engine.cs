@@ -123,7 +123,7 @@ namespace TELRAVIK.Bib.Common
                 try
                 {
                     // As the registry key is read/write accessible by administrators only, it may not exist or contain a value on all machines.
-                    eulaDepotPath = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\National Instruments\Common\Installer\MDF\EULAs", "LegalDir", string.Empty);
+                    eulaDepotPath = (string)Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\National Instruments\Common\Installer\MDF\EULAs", "LegalDir", string.Empty) ?? string.Empty;
                 }
                 catch (Exception)
                 {

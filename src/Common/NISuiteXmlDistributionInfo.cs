@@ -138,20 +138,19 @@ namespace TELRAVIK.Bib.Common
             }
             else
             {
-                return this.DistributionPackageGuid.Equals(distributionInfo.DistributionPackageGuid, System.StringComparison.OrdinalIgnoreCase);
+                return string.Equals(this.DistributionPackageGuid, distributionInfo.DistributionPackageGuid, System.StringComparison.OrdinalIgnoreCase);
             }
         }
 
         public override int GetHashCode()
         {
+            // Hashed without regard to case, as Equals compares.
             if (string.IsNullOrEmpty(this.DistributionPackageGuid))
             {
-                // Equals compares ids without case but this hash is case-sensitive, so ids that
-                // differ only in case can hash differently.
-                return this.DistributionId.GetHashCode();
+                return System.StringComparer.OrdinalIgnoreCase.GetHashCode(this.DistributionId);
             }
 
-            return this.DistributionPackageGuid.GetHashCode();
+            return System.StringComparer.OrdinalIgnoreCase.GetHashCode(this.DistributionPackageGuid);
         }
     }
 }

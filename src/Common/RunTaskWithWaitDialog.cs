@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace TELRAVIK.Bib.Common
@@ -13,16 +15,22 @@ namespace TELRAVIK.Bib.Common
         public static void Run(string text, string caption, ThreadStart task)
         {
             // The task runs on a separate thread while the modal dialog keeps the UI thread
-            // pumping messages.
-            Thread backgroundThread = new Thread(task);
+            // pumping messages. An exception in the task is kept and ends the thread.
+            Exception taskException = null;
+            Thread backgroundThread = new Thread(delegate () { try { task(); } catch (Exception e) { taskException = e; } });
             backgroundThread.Name = "RunTaskWithWaitDialog Thread";
             backgroundThread.Start();
 
-            // The dialog polls this delegate and closes once the thread has stopped; an exception
-            // in the task ends the thread and so also closes the dialog.
+            // The dialog polls this delegate and closes once the thread has stopped.
             using (WaitDialogDesigner ccd = new WaitDialogDesigner(text, caption, delegate { return backgroundThread.ThreadState.HasFlag(ThreadState.Stopped); }))
             {
                 ccd.ShowDialog();
+            }
+
+            // The task's exception is thrown again here, on the caller's thread.
+            if (taskException != null)
+            {
+                ExceptionDispatchInfo.Capture(taskException).Throw();
             }
         }
     }

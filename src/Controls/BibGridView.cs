@@ -958,6 +958,7 @@ namespace TELRAVIK.Bib.Controls
             Size size = apperance.CalcTextSize(graphics, indicatorProvider.IndicatorValue, this.MaxIndicatorWidth - 15).ToSize();
             size.Width += 15;
             size.Height += 7;
+            apperance.Font.Dispose();
             return size;
         }
 
@@ -1119,7 +1120,7 @@ namespace TELRAVIK.Bib.Controls
             if (this.HasCheckBoxColumn)
             {
                 this.BeginUpdate();
-                for (int i = 0; i < this.RowCount; i++)
+                for (int i = 0; i < this.DataRowCount; i++)
                 {
                     if (this.IsRowEnabled(i))
                     {

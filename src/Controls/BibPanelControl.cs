@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -10,6 +11,7 @@ namespace TELRAVIK.Bib.Controls
     public class BibPanelControl : PanelControl
     {
         private WaitSpinner waitSpinnerInternal;
+        private readonly HashSet<Control> childrenDisabledBySpinner = new HashSet<Control>();
 
         private WaitSpinner WaitSpinner
         {
@@ -42,8 +44,9 @@ namespace TELRAVIK.Bib.Controls
         {
             foreach (Control control in Controls)
             {
-                // The spinner is skipped so it stays enabled while every other child is toggled.
-                if (control != waitSpinnerInternal)
+                // The spinner is skipped so it stays enabled. Only the children that were enabled
+                // are disabled, and only those are enabled again.
+                if (control != waitSpinnerInternal && (state ? childrenDisabledBySpinner.Remove(control) : control.Enabled && childrenDisabledBySpinner.Add(control)))
                 control.Enabled = state;
             }
         }

@@ -223,10 +223,10 @@ namespace TELRAVIK.Bib.MainUI
                 {
                     // OK.  The build is confirmed. Build the batch installer.
                     BatchInstallerSpecification.BuildResultInfo buildResult = null;
-                    // Fields are not zero-padded and the clock is read anew for each part, so a
-                    // build at 9:05 on 3 March 2024 logs to "2024_3_3_9_5.txt"; two builds in the
-                    // same minute share one name.
-                    string name = DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + ".txt";
+                    // Fields are not zero-padded and the clock is read once, so a build at 9:05:07
+                    // on 3 March 2024 logs to "2024_3_3_9_5_7.txt".
+                    DateTime now = DateTime.Now;
+                    string name = now.Year + "_" + now.Month + "_" + now.Day + "_" + now.Hour + "_" + now.Minute + "_" + now.Second + ".txt";
                     string logFullPath = System.IO.Path.Combine(Engine.Preferences.BuildLogDirectory, name);
                     // Blocks until the delegate returns, so buildResult has been set before the
                     // switch reads it.

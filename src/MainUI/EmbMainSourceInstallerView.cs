@@ -175,6 +175,7 @@ namespace TELRAVIK.Bib.MainUI
                             if (ex.Issue == MultiInstallerImporter.MultiInstallerImporterException.IssueType.SecondaryVolume)
                             {
                                 isAddingSecondaryVolume = true;
+                                continue;
                             }
                         }
                         catch (ArgumentException)
@@ -232,8 +233,8 @@ namespace TELRAVIK.Bib.MainUI
                 });
 
                 // SecondaryVolumePromptRequired and WrongVolumeInserted produce no message here;
-                // they are handled below. Any other result, success included, falls through, and
-                // the outer loop shows the prompt again.
+                // they are handled below. A read error or a secondary volume offered first shows
+                // the prompt again; any other result, success included, ends the loop.
                 this.ShowErrorMessageIfNeeded(addResult, false);
 
                 if (addResult.Result == Engine.AddResultInfo.AddResult.SecondaryVolumePromptRequired)
@@ -311,16 +312,16 @@ namespace TELRAVIK.Bib.MainUI
                         // Any unfinished multi-volume add ends the outer prompt loop.
                         break;
                     }
+                }
 
-                    //// Add secondary volume first, then the original one.
-                    if (addResult.Result == Engine.AddResultInfo.AddResult.NonNIInstallerORReadError || addResult.Result == Engine.AddResultInfo.AddResult.AddingSecondaryVolumeFirst)
-                    {
-                        isAddingSecondaryVolume = true;
-                    }
-                    else
-                    {
-                        break;
-                    }
+                //// Add secondary volume first, then the original one.
+                if (addResult.Result == Engine.AddResultInfo.AddResult.NonNIInstallerORReadError || addResult.Result == Engine.AddResultInfo.AddResult.AddingSecondaryVolumeFirst)
+                {
+                    isAddingSecondaryVolume = true;
+                }
+                else
+                {
+                    break;
                 }
             }
         }

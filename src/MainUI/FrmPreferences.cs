@@ -129,7 +129,7 @@ namespace TELRAVIK.Bib.MainUI
             this.icboDefaultLanguage.Name = "icboDefaultLanguage";
             this.icboDefaultLanguage.Properties.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
             this.icboDefaultLanguage.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
-            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Delete)});
+            new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.icboDefaultLanguage.Size = new System.Drawing.Size(127, 20);
             this.icboDefaultLanguage.TabIndex = 0;
             // 

@@ -50,6 +50,20 @@ namespace TELRAVIK.Bib.Tests
         });
 
         [Fact]
+        public void HidingThePanelsWaitSpinnerEnablesOnlyTheChildrenItDisabled() => Start(() =>
+        {
+            using (var panel = new BibPanelControl())
+            {
+                BibSimpleButton enabled = new BibSimpleButton(), disabled = new BibSimpleButton { Enabled = false };
+                panel.Controls.AddRange(new Control[] { enabled, disabled });
+                panel.ShowWaitSpinner();
+                Assert.False(enabled.Enabled);
+                panel.HideWaitSpinner();
+                Assert.Equal((true, false), (enabled.Enabled, disabled.Enabled));
+            }
+        });
+
+        [Fact]
         public void AdvancedPreferencesStoresBothFoldersOnOkAndNothingOnCancel() => Start(() =>
         {
             string library = Engine.Preferences.SourceInstallerLibraryDirectory, logs = Engine.Preferences.BuildLogDirectory;

@@ -119,8 +119,9 @@ namespace TELRAVIK.Bib.Tests
 
         /// <summary>
         /// Runs <paramref name="show"/>, which shows a modal dialog, and each step in turn when the
-        /// program waits for the user, on the form then on top (a step may open or close dialogs).
-        /// A dialog still waiting when the steps are done is closed, and fails the test.
+        /// program waits for the user, on the form then on top (a step may open or close dialogs);
+        /// the wait dialog of a running task closes by itself. A dialog still waiting when the
+        /// steps are done is closed, and fails the test.
         /// </summary>
         protected static void Drive(Action show, params Action<Form>[] steps)
         {
@@ -128,7 +129,7 @@ namespace TELRAVIK.Bib.Tests
             string leftOpen = null;
             EventHandler idle = (sender, e) =>
             {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !(f is WaitDialogDesigner));
                 if (top == null || top.DialogResult != DialogResult.None)
                     return;
                 if (next < steps.Length)

@@ -59,6 +59,32 @@ namespace TELRAVIK.Bib.Tests
         });
 
         [Fact]
+        public void ThePromptAsksAgainForTheFirstVolumeWhenALaterOneIsGivenAndEndsWithTheAdd() => Start(() =>
+        {
+            string volume2 = Dist("v2", "{P-2}", 2, "2"), single = Dist("single", "{P-1}");
+            Action<Form, string> enter = (prompt, path) =>
+            {
+                Named<BibButtonEdit>(prompt, "bedtPath").Text = path;
+                Named<BibSimpleButton>(prompt, "btnOk").PerformClick();
+            };
+            using (var form = new FrmMain())
+            {
+                form.Show();
+                Drive(
+                    () => Shown<EmbMainSourceInstallerView>(form).Single().ActionAddSourceInstaller(Source.Shortcut),
+                    prompt => enter(prompt, volume2),
+                    error => Assert.IsType<BibMessageBoxDesigner>(error).Close(),
+                    prompt =>
+                    {
+                        Assert.Equal(volume2, Named<BibButtonEdit>(prompt, "bedtPath").Text);
+                        enter(prompt, single);
+                    });
+            }
+
+            Assert.Equal("{P-1}", Assert.Single(Library).DistributionPackageGuid);
+        });
+
+        [Fact]
         public void SuiteImporterAddsTheSelectedDistributions() => Start(() =>
         {
             Dist("Suite/d0", "{I-1}", name: "One");
@@ -81,6 +107,8 @@ namespace TELRAVIK.Bib.Tests
                     Named<BibSimpleButton>(select, "btnAdd").PerformClick();
                 });
             Assert.True(importer.AddSelectedInstallersToLibrary().IsSuccess);
+            // A task that fails behind the wait dialog fails its caller, not the program.
+            Assert.Throws<IOException>(() => RunTaskWithWaitDialog.Run("Adding", "Adding", () => throw new IOException()));
 
             Assert.Equal(new[] { "{I-1}", "{I-2}" }, Library.Select(i => i.DistributionPackageGuid).OrderBy(g => g));
             Assert.Equal(2, LibraryFolders().Length);
@@ -91,10 +119,11 @@ namespace TELRAVIK.Bib.Tests
         [Fact]
         public void UpdateServiceImporterAddsSelectedCachedDistributions() => Start(() =>
         {
-            // The update service's cache holds suites; an entry whose files are not there is not offered.
+            // The update service's cache holds suites; an entry whose files are not there is not offered,
+            // nor again one whose GUID differs only in letter case.
             const string key = @"SOFTWARE\National Instruments\Update Service\CurrentVersion";
             Dist("cache/suiteA/d0", "{U-1}", name: "Cached");
-            Suite("cache/suiteA", string.Empty, Entry("{U-1}", "Cached", "d0"), Entry("{U-2}", "Gone", "d1"));
+            Suite("cache/suiteA", string.Empty, Entry("{U-1}", "Cached", "d0"), Entry("{U-2}", "Gone", "d1"), Entry("{u-1}", "Cached", "d0"));
             Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + key, "InstallerCacheDir", P("cache"));
             try
             {
