@@ -63,7 +63,7 @@ namespace TELRAVIK.Bib.MainUI
 			viewSuiteInstallers.EndDataUpdate();
 			viewSuiteInstallers.AddCheckboxColumn();
 			gridSuiteInstallers.DataSource = installers;
-			viewSuiteInstallers.FocusedRowHandle = -999997;
+			viewSuiteInstallers.FocusedRowHandle = DevExpress.XtraGrid.GridControl.AutoFilterRowHandle;
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace TELRAVIK.Bib.MainUI
 		/// </summary>
 		public static void ShowSelectionDialog(MultiInstallerImporter importer)
 		{
-			Assert.AssertNotNull((object)importer, "Value Is Null", new object[0]);
+			Assert.AssertNotNull(importer);
 			// The assertion alone does not stop execution, so null is still rejected with an
 			// exception here.
 			if (importer == null)
@@ -83,9 +83,9 @@ namespace TELRAVIK.Bib.MainUI
 			// The switch below handles exactly three sources, so adding an InstallerSource value
 			// makes this assertion fail until a case is added for it.
 			Assert.AssertAssumedEnumValueCount(typeof(SourceInstaller.InstallerSource), 3);
-			string value = null;
+			string title = null;
+			string selectExplanation = null;
 			string addButtonTextOverride = null;
-			string text = null;
 			try
 			{
 				switch (importer.Source)
@@ -95,27 +95,27 @@ namespace TELRAVIK.Bib.MainUI
 					// Copy and Shortcut need a SuiteImporter for SuiteName. Any other importer
 					// type raises InvalidCastException, which is rethrown below as
 					// ArgumentException.
-					SuiteImporter suiteImporter = (SuiteImporter)(object)importer;
-					value = Program.BibStringLocalizer.GetFormattedString("Global.SelectFromSuite.Copy.Title", (object)suiteImporter.SuiteName);
-					addButtonTextOverride = Program.BibStringLocalizer.GetString("Global.SelectFromSuite.Copy");
-					text = Program.BibStringLocalizer.GetString("Global.Copy");
+					SuiteImporter suiteImporter = (SuiteImporter)importer;
+					title = Program.BibStringLocalizer.GetFormattedString("Global.SelectFromSuite.Copy.Title", suiteImporter.SuiteName);
+					selectExplanation = Program.BibStringLocalizer.GetString("Global.SelectFromSuite.Copy");
+					addButtonTextOverride = Program.BibStringLocalizer.GetString("Global.Copy");
 					break;
 				}
 				case SourceInstaller.InstallerSource.Shortcut:
 				{
-					SuiteImporter suiteImporter2 = (SuiteImporter)(object)importer;
-					value = Program.BibStringLocalizer.GetFormattedString("Global.SelectFromSuite.Shortcut.Title", (object)suiteImporter2.SuiteName);
-					addButtonTextOverride = Program.BibStringLocalizer.GetString("Global.SelectFromSuite.Shortcut");
+					SuiteImporter suiteImporter = (SuiteImporter)importer;
+					title = Program.BibStringLocalizer.GetFormattedString("Global.SelectFromSuite.Shortcut.Title", suiteImporter.SuiteName);
+					selectExplanation = Program.BibStringLocalizer.GetString("Global.SelectFromSuite.Shortcut");
 					break;
 				}
 				// Update-service importers are not cast, so any MultiInstallerImporter is accepted
 				// for this source.
 				case SourceInstaller.InstallerSource.NIUpdateService:
-					value = Program.BibStringLocalizer.GetString("Global.SelectUpdatesTitle");
-					addButtonTextOverride = Program.BibStringLocalizer.GetString("Global.SelectUpdates");
+					title = Program.BibStringLocalizer.GetString("Global.SelectUpdatesTitle");
+					selectExplanation = Program.BibStringLocalizer.GetString("Global.SelectUpdates");
 					break;
 				default:
-					Assert.AssertMessage("Unknown InstallerSource enum.", new object[0]);
+					Assert.AssertMessage("Unknown InstallerSource enum.");
 					break;
 				}
 			}
@@ -123,11 +123,11 @@ namespace TELRAVIK.Bib.MainUI
 			{
 				throw new ArgumentException("Invalid importer type for add Copy or Shortcut");
 			}
-			using (FrmSelectFromSuite frmSelectFromSuite = new FrmSelectFromSuite(importer.Installers, value, addButtonTextOverride, text))
+			using (FrmSelectFromSuite frmSelectFromSuite = new FrmSelectFromSuite(importer.Installers, title, selectExplanation, addButtonTextOverride))
 			{
-				if (((Form)frmSelectFromSuite).ShowDialog() == DialogResult.OK)
+				if (frmSelectFromSuite.ShowDialog() == DialogResult.OK)
 				{
-					MetaTypeUtils.AddMultiple<NISuiteXmlDistributionInfo, NISuiteXmlDistributionInfo>(importer.SelectedInstallers, ((System.Collections.IEnumerable)frmSelectFromSuite.viewSuiteInstallers.CheckedObjects).Cast<NISuiteXmlDistributionInfo>());
+					MetaTypeUtils.AddMultiple(importer.SelectedInstallers, frmSelectFromSuite.viewSuiteInstallers.CheckedObjects.Cast<NISuiteXmlDistributionInfo>());
 				}
 			}
 		}
@@ -149,21 +149,21 @@ namespace TELRAVIK.Bib.MainUI
 		/// </summary>
 		private void FrmSelectFromSuite_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (((Form)this).DialogResult == DialogResult.OK && viewSuiteInstallers.CheckedObjects.Count == 0)
+			if (this.DialogResult == DialogResult.OK && viewSuiteInstallers.CheckedObjects.Count == 0)
 			{
-				BibMessageBox.Show((Form)(object)this, Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.NoInstallersSelected"), Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.Title.Suite"), BibMessageBox.Buttons.Ok, BibMessageBox.Icon.Error, BibMessageBox.DefaultButton.Ok, null, true);
+				BibMessageBox.Show(this, Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.NoInstallersSelected"), Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.Title.Suite"), BibMessageBox.Buttons.Ok, BibMessageBox.Icon.Error, BibMessageBox.DefaultButton.Ok, null, true);
 				e.Cancel = true;
 			}
 		}
 
 		private void FrmSelectFromSuite_Load(object sender, EventArgs e)
 		{
-			((Control)(object)this).Text = title;
-			((Control)(object)lblSelectExplanation).Text = selectExplanation;
+			this.Text = title;
+			lblSelectExplanation.Text = selectExplanation;
 			// When no override is given, the button keeps the text from its resource lookup.
 			if (addButtonTextOverride != null)
 			{
-				((Control)(object)btnAdd).Text = addButtonTextOverride;
+				btnAdd.Text = addButtonTextOverride;
 			}
 		}
 
@@ -174,35 +174,35 @@ namespace TELRAVIK.Bib.MainUI
 		/// </summary>
 		private void ViewSuiteInstallers_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
 		{
-			NISuiteXmlDistributionInfo nISuiteXmlDistributionInfo = viewSuiteInstallers.GetRow(e.FocusedRowHandle) as NISuiteXmlDistributionInfo;
+			NISuiteXmlDistributionInfo distributionInfo = viewSuiteInstallers.GetRow(e.FocusedRowHandle) as NISuiteXmlDistributionInfo;
 			// A null row means the focus is not on a data row, so the hint is hidden.
-			if (nISuiteXmlDistributionInfo == null)
+			if (distributionInfo == null)
 			{
-				((Control)(object)lblNotSelectableInfo).Visible = false;
+				lblNotSelectableInfo.Visible = false;
 			}
-			else if (nISuiteXmlDistributionInfo.IsInLibrary)
+			else if (distributionInfo.IsInLibrary)
 			{
-				((Control)(object)lblNotSelectableInfo).Text = Program.BibStringLocalizer.GetString("Global.InstallerAlreadyInLibrary");
-				((Control)(object)lblNotSelectableInfo).Visible = true;
+				lblNotSelectableInfo.Text = Program.BibStringLocalizer.GetString("Global.InstallerAlreadyInLibrary");
+				lblNotSelectableInfo.Visible = true;
 			}
-			else if (nISuiteXmlDistributionInfo.IsHigherVersionOfMetaSuiteBuilderRequired)
+			else if (distributionInfo.IsHigherVersionOfMetaSuiteBuilderRequired)
 			{
-				((Control)(object)lblNotSelectableInfo).Text = Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.RequiresHigherVersionOfBib");
-				((Control)(object)lblNotSelectableInfo).Visible = true;
+				lblNotSelectableInfo.Text = Program.BibStringLocalizer.GetString("Global.AddSourceInstallerError.RequiresHigherVersionOfBib");
+				lblNotSelectableInfo.Visible = true;
 			}
-			else if (nISuiteXmlDistributionInfo.IsDeviceDrivers)
+			else if (distributionInfo.IsDeviceDrivers)
 			{
-				((Control)(object)lblNotSelectableInfo).Text = Program.BibStringLocalizer.GetString("Global.InstallerDeviceDriversWarning");
-				((Control)(object)lblNotSelectableInfo).Visible = true;
+				lblNotSelectableInfo.Text = Program.BibStringLocalizer.GetString("Global.InstallerDeviceDriversWarning");
+				lblNotSelectableInfo.Visible = true;
 			}
-			else if (!nISuiteXmlDistributionInfo.IsDownloaded)
+			else if (!distributionInfo.IsDownloaded)
 			{
-				((Control)(object)lblNotSelectableInfo).Text = Program.BibStringLocalizer.GetString("Global.InstallerNotDownloaded");
-				((Control)(object)lblNotSelectableInfo).Visible = true;
+				lblNotSelectableInfo.Text = Program.BibStringLocalizer.GetString("Global.InstallerNotDownloaded");
+				lblNotSelectableInfo.Visible = true;
 			}
 			else
 			{
-				((Control)(object)lblNotSelectableInfo).Visible = false;
+				lblNotSelectableInfo.Visible = false;
 			}
 		}
 
@@ -235,60 +235,60 @@ namespace TELRAVIK.Bib.MainUI
 			((System.ComponentModel.ISupportInitialize)this.gridSuiteInstallers).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.viewSuiteInstallers).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.pnlSelectButtons).BeginInit();
-			((System.Windows.Forms.Control)this.pnlSelectButtons).SuspendLayout();
+			this.pnlSelectButtons.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)this.pnlButtons).BeginInit();
-			((System.Windows.Forms.Control)this.pnlButtons).SuspendLayout();
+			this.pnlButtons.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)this.pnlBottomButtonSeparator).BeginInit();
 			((System.ComponentModel.ISupportInitialize)this.pnlMain).BeginInit();
-			((System.Windows.Forms.Control)this.pnlMain).SuspendLayout();
+			this.pnlMain.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)this.pnlNotSelectableInfo).BeginInit();
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).SuspendLayout();
-			((System.Windows.Forms.Control)this).SuspendLayout();
+			this.pnlNotSelectableInfo.SuspendLayout();
+			this.SuspendLayout();
 			this.lblSelectExplanation.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Dock = System.Windows.Forms.DockStyle.Top;
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Location = new System.Drawing.Point(10, 10);
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Name = "lblSelectExplanation";
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Padding = new System.Windows.Forms.Padding(0, 0, 0, 4);
+			this.lblSelectExplanation.Dock = System.Windows.Forms.DockStyle.Top;
+			this.lblSelectExplanation.Location = new System.Drawing.Point(10, 10);
+			this.lblSelectExplanation.Name = "lblSelectExplanation";
+			this.lblSelectExplanation.Padding = new System.Windows.Forms.Padding(0, 0, 0, 4);
 			this.lblSelectExplanation.ResourceLookupForText = "Global.EmptyString";
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Size = new System.Drawing.Size(674, 17);
-			((System.Windows.Forms.Control)this.lblSelectExplanation).TabIndex = 0;
-			((System.Windows.Forms.Control)this.lblSelectExplanation).Text = "lblSelectExplanation";
-			((System.Windows.Forms.Control)this.btnSelectAll).Location = new System.Drawing.Point(0, 8);
-			((System.Windows.Forms.Control)this.btnSelectAll).Name = "btnSelectAll";
+			this.lblSelectExplanation.Size = new System.Drawing.Size(674, 17);
+			this.lblSelectExplanation.TabIndex = 0;
+			this.lblSelectExplanation.Text = "lblSelectExplanation";
+			this.btnSelectAll.Location = new System.Drawing.Point(0, 8);
+			this.btnSelectAll.Name = "btnSelectAll";
 			this.btnSelectAll.ResourceLookupForText = "Global.SelectAll";
-			((System.Windows.Forms.Control)this.btnSelectAll).Size = new System.Drawing.Size(106, 23);
-			((System.Windows.Forms.Control)this.btnSelectAll).TabIndex = 0;
-			((System.Windows.Forms.Control)this.btnSelectAll).Text = "btnSelectAll";
-			((System.Windows.Forms.Control)this.btnSelectAll).Click += new System.EventHandler(BtnSelectAll_Click);
-			((System.Windows.Forms.Control)this.btnSelectNone).Location = new System.Drawing.Point(112, 8);
-			((System.Windows.Forms.Control)this.btnSelectNone).Name = "btnSelectNone";
+			this.btnSelectAll.Size = new System.Drawing.Size(106, 23);
+			this.btnSelectAll.TabIndex = 0;
+			this.btnSelectAll.Text = "btnSelectAll";
+			this.btnSelectAll.Click += new System.EventHandler(BtnSelectAll_Click);
+			this.btnSelectNone.Location = new System.Drawing.Point(112, 8);
+			this.btnSelectNone.Name = "btnSelectNone";
 			this.btnSelectNone.ResourceLookupForText = "Global.SelectNone";
-			((System.Windows.Forms.Control)this.btnSelectNone).Size = new System.Drawing.Size(106, 23);
-			((System.Windows.Forms.Control)this.btnSelectNone).TabIndex = 1;
-			((System.Windows.Forms.Control)this.btnSelectNone).Text = "btnSelectNone";
-			((System.Windows.Forms.Control)this.btnSelectNone).Click += new System.EventHandler(BtnSelectNone_Click);
-			((System.Windows.Forms.Control)this.btnAdd).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-			((DevExpress.XtraEditors.BaseButton)this.btnAdd).DialogResult = System.Windows.Forms.DialogResult.OK;
-			((System.Windows.Forms.Control)this.btnAdd).Location = new System.Drawing.Point(526, 11);
-			((System.Windows.Forms.Control)this.btnAdd).Name = "btnAdd";
+			this.btnSelectNone.Size = new System.Drawing.Size(106, 23);
+			this.btnSelectNone.TabIndex = 1;
+			this.btnSelectNone.Text = "btnSelectNone";
+			this.btnSelectNone.Click += new System.EventHandler(BtnSelectNone_Click);
+			this.btnAdd.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+			this.btnAdd.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.btnAdd.Location = new System.Drawing.Point(526, 11);
+			this.btnAdd.Name = "btnAdd";
 			this.btnAdd.ResourceLookupForText = "Global.Add";
-			((System.Windows.Forms.Control)this.btnAdd).Size = new System.Drawing.Size(75, 23);
-			((System.Windows.Forms.Control)this.btnAdd).TabIndex = 0;
-			((System.Windows.Forms.Control)this.btnAdd).Text = "btnAdd";
-			((System.Windows.Forms.Control)this.btnCancel).Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-			((DevExpress.XtraEditors.BaseButton)this.btnCancel).DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			((System.Windows.Forms.Control)this.btnCancel).Location = new System.Drawing.Point(607, 11);
-			((System.Windows.Forms.Control)this.btnCancel).Name = "btnCancel";
+			this.btnAdd.Size = new System.Drawing.Size(75, 23);
+			this.btnAdd.TabIndex = 0;
+			this.btnAdd.Text = "btnAdd";
+			this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Location = new System.Drawing.Point(607, 11);
+			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.ResourceLookupForText = "Global.Cancel";
-			((System.Windows.Forms.Control)this.btnCancel).Size = new System.Drawing.Size(75, 23);
-			((System.Windows.Forms.Control)this.btnCancel).TabIndex = 1;
-			((System.Windows.Forms.Control)this.btnCancel).Text = "btnCancel";
-			((System.Windows.Forms.Control)this.gridSuiteInstallers).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.Control)this.gridSuiteInstallers).Location = new System.Drawing.Point(10, 27);
+			this.btnCancel.Size = new System.Drawing.Size(75, 23);
+			this.btnCancel.TabIndex = 1;
+			this.btnCancel.Text = "btnCancel";
+			this.gridSuiteInstallers.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gridSuiteInstallers.Location = new System.Drawing.Point(10, 27);
 			this.gridSuiteInstallers.MainView = this.viewSuiteInstallers;
-			((System.Windows.Forms.Control)this.gridSuiteInstallers).Name = "gridSuiteInstallers";
-			((System.Windows.Forms.Control)this.gridSuiteInstallers).Size = new System.Drawing.Size(674, 363);
-			((System.Windows.Forms.Control)this.gridSuiteInstallers).TabIndex = 1;
+			this.gridSuiteInstallers.Name = "gridSuiteInstallers";
+			this.gridSuiteInstallers.Size = new System.Drawing.Size(674, 363);
+			this.gridSuiteInstallers.TabIndex = 1;
 			this.gridSuiteInstallers.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1] { this.viewSuiteInstallers });
 			this.viewSuiteInstallers.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
 			this.viewSuiteInstallers.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[1] { this.colInstallerName });
@@ -304,88 +304,88 @@ namespace TELRAVIK.Bib.MainUI
 			this.colInstallerName.Visible = true;
 			this.colInstallerName.VisibleIndex = 0;
 			this.pnlSelectButtons.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Controls.Add((System.Windows.Forms.Control)(object)this.btnSelectAll);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Controls.Add((System.Windows.Forms.Control)(object)this.btnSelectNone);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Dock = System.Windows.Forms.DockStyle.Bottom;
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Location = new System.Drawing.Point(10, 390);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Margin = new System.Windows.Forms.Padding(0);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).MinimumSize = new System.Drawing.Size(0, 23);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Name = "pnlSelectButtons";
-			((System.Windows.Forms.Control)this.pnlSelectButtons).Size = new System.Drawing.Size(674, 40);
-			((System.Windows.Forms.Control)this.pnlSelectButtons).TabIndex = 2;
+			this.pnlSelectButtons.Controls.Add(this.btnSelectAll);
+			this.pnlSelectButtons.Controls.Add(this.btnSelectNone);
+			this.pnlSelectButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlSelectButtons.Location = new System.Drawing.Point(10, 390);
+			this.pnlSelectButtons.Margin = new System.Windows.Forms.Padding(0);
+			this.pnlSelectButtons.MinimumSize = new System.Drawing.Size(0, 23);
+			this.pnlSelectButtons.Name = "pnlSelectButtons";
+			this.pnlSelectButtons.Size = new System.Drawing.Size(674, 40);
+			this.pnlSelectButtons.TabIndex = 2;
 			this.pnlButtons.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			((System.Windows.Forms.Control)this.pnlButtons).Controls.Add((System.Windows.Forms.Control)(object)this.btnCancel);
-			((System.Windows.Forms.Control)this.pnlButtons).Controls.Add((System.Windows.Forms.Control)(object)this.btnAdd);
-			((System.Windows.Forms.Control)this.pnlButtons).Dock = System.Windows.Forms.DockStyle.Bottom;
-			((System.Windows.Forms.Control)this.pnlButtons).Location = new System.Drawing.Point(0, 481);
-			((System.Windows.Forms.Control)this.pnlButtons).Margin = new System.Windows.Forms.Padding(6);
-			((System.Windows.Forms.Control)this.pnlButtons).Name = "pnlButtons";
-			((System.Windows.Forms.Control)this.pnlButtons).Padding = new System.Windows.Forms.Padding(10);
-			((System.Windows.Forms.Control)this.pnlButtons).Size = new System.Drawing.Size(694, 46);
-			((System.Windows.Forms.Control)this.pnlButtons).TabIndex = 0;
-			((DevExpress.Utils.AppearanceObject)this.lblNotSelectableInfo.Appearance).Image = TELRAVIK.Bib.Properties.Resources.Information_12;
+			this.pnlButtons.Controls.Add(this.btnCancel);
+			this.pnlButtons.Controls.Add(this.btnAdd);
+			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlButtons.Location = new System.Drawing.Point(0, 481);
+			this.pnlButtons.Margin = new System.Windows.Forms.Padding(6);
+			this.pnlButtons.Name = "pnlButtons";
+			this.pnlButtons.Padding = new System.Windows.Forms.Padding(10);
+			this.pnlButtons.Size = new System.Drawing.Size(694, 46);
+			this.pnlButtons.TabIndex = 0;
+			this.lblNotSelectableInfo.Appearance.Image = TELRAVIK.Bib.Properties.Resources.Information_12;
 			this.lblNotSelectableInfo.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Dock = System.Windows.Forms.DockStyle.Top;
+			this.lblNotSelectableInfo.Dock = System.Windows.Forms.DockStyle.Top;
 			this.lblNotSelectableInfo.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftTop;
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Name = "lblNotSelectableInfo";
+			this.lblNotSelectableInfo.Location = new System.Drawing.Point(0, 0);
+			this.lblNotSelectableInfo.Name = "lblNotSelectableInfo";
 			this.lblNotSelectableInfo.ResourceLookupForText = "Global.EmptyString";
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Size = new System.Drawing.Size(674, 16);
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).TabIndex = 0;
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Text = "lblNotSelectableInfo";
-			((System.Windows.Forms.Control)this.lblNotSelectableInfo).Visible = false;
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).Dock = System.Windows.Forms.DockStyle.Bottom;
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).Location = new System.Drawing.Point(0, 479);
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).Margin = new System.Windows.Forms.Padding(0);
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).Name = "pnlBottomButtonSeparator";
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).Size = new System.Drawing.Size(694, 2);
-			((System.Windows.Forms.Control)this.pnlBottomButtonSeparator).TabIndex = 2;
+			this.lblNotSelectableInfo.Size = new System.Drawing.Size(674, 16);
+			this.lblNotSelectableInfo.TabIndex = 0;
+			this.lblNotSelectableInfo.Text = "lblNotSelectableInfo";
+			this.lblNotSelectableInfo.Visible = false;
+			this.pnlBottomButtonSeparator.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlBottomButtonSeparator.Location = new System.Drawing.Point(0, 479);
+			this.pnlBottomButtonSeparator.Margin = new System.Windows.Forms.Padding(0);
+			this.pnlBottomButtonSeparator.Name = "pnlBottomButtonSeparator";
+			this.pnlBottomButtonSeparator.Size = new System.Drawing.Size(694, 2);
+			this.pnlBottomButtonSeparator.TabIndex = 2;
 			this.pnlMain.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			((System.Windows.Forms.Control)this.pnlMain).Controls.Add((System.Windows.Forms.Control)(object)this.gridSuiteInstallers);
-			((System.Windows.Forms.Control)this.pnlMain).Controls.Add((System.Windows.Forms.Control)(object)this.lblSelectExplanation);
-			((System.Windows.Forms.Control)this.pnlMain).Controls.Add((System.Windows.Forms.Control)(object)this.pnlSelectButtons);
-			((System.Windows.Forms.Control)this.pnlMain).Controls.Add((System.Windows.Forms.Control)(object)this.pnlNotSelectableInfo);
-			((System.Windows.Forms.Control)this.pnlMain).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.Control)this.pnlMain).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)this.pnlMain).Name = "pnlMain";
-			((System.Windows.Forms.Control)this.pnlMain).Padding = new System.Windows.Forms.Padding(10);
-			((System.Windows.Forms.Control)this.pnlMain).Size = new System.Drawing.Size(694, 479);
-			((System.Windows.Forms.Control)this.pnlMain).TabIndex = 1;
+			this.pnlMain.Controls.Add(this.gridSuiteInstallers);
+			this.pnlMain.Controls.Add(this.lblSelectExplanation);
+			this.pnlMain.Controls.Add(this.pnlSelectButtons);
+			this.pnlMain.Controls.Add(this.pnlNotSelectableInfo);
+			this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.pnlMain.Location = new System.Drawing.Point(0, 0);
+			this.pnlMain.Name = "pnlMain";
+			this.pnlMain.Padding = new System.Windows.Forms.Padding(10);
+			this.pnlMain.Size = new System.Drawing.Size(694, 479);
+			this.pnlMain.TabIndex = 1;
 			this.pnlNotSelectableInfo.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).Controls.Add((System.Windows.Forms.Control)(object)this.lblNotSelectableInfo);
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).Dock = System.Windows.Forms.DockStyle.Bottom;
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).Location = new System.Drawing.Point(10, 430);
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).Name = "pnlNotSelectableInfo";
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).Size = new System.Drawing.Size(674, 39);
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).TabIndex = 3;
-			((System.Windows.Forms.Form)this).AcceptButton = (System.Windows.Forms.IButtonControl)(object)this.btnAdd;
+			this.pnlNotSelectableInfo.Controls.Add(this.lblNotSelectableInfo);
+			this.pnlNotSelectableInfo.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlNotSelectableInfo.Location = new System.Drawing.Point(10, 430);
+			this.pnlNotSelectableInfo.Name = "pnlNotSelectableInfo";
+			this.pnlNotSelectableInfo.Size = new System.Drawing.Size(674, 39);
+			this.pnlNotSelectableInfo.TabIndex = 3;
+			this.AcceptButton = this.btnAdd;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			((System.Windows.Forms.Form)this).CancelButton = (System.Windows.Forms.IButtonControl)(object)this.btnCancel;
-			((System.Windows.Forms.Control)this).ClientSize = new System.Drawing.Size(694, 527);
-			((System.Windows.Forms.Control)this).Controls.Add((System.Windows.Forms.Control)(object)this.pnlMain);
-			((System.Windows.Forms.Control)this).Controls.Add((System.Windows.Forms.Control)(object)this.pnlBottomButtonSeparator);
-			((System.Windows.Forms.Control)this).Controls.Add((System.Windows.Forms.Control)(object)this.pnlButtons);
-			((System.Windows.Forms.Form)this).Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
-			((System.Windows.Forms.Form)this).MinimizeBox = false;
-			((System.Windows.Forms.Control)this).Name = "FrmSelectFromSuite";
-			((System.Windows.Forms.Form)this).ShowInTaskbar = false;
-			((System.Windows.Forms.Form)this).StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.CancelButton = this.btnCancel;
+			this.ClientSize = new System.Drawing.Size(694, 527);
+			this.Controls.Add(this.pnlMain);
+			this.Controls.Add(this.pnlBottomButtonSeparator);
+			this.Controls.Add(this.pnlButtons);
+			this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
+			this.MinimizeBox = false;
+			this.Name = "FrmSelectFromSuite";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "FrmSelectFromSuite";
-			((System.Windows.Forms.Form)this).FormClosing += new System.Windows.Forms.FormClosingEventHandler(FrmSelectFromSuite_FormClosing);
-			((System.Windows.Forms.Form)this).Load += new System.EventHandler(FrmSelectFromSuite_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(FrmSelectFromSuite_FormClosing);
+			this.Load += new System.EventHandler(FrmSelectFromSuite_Load);
 			((System.ComponentModel.ISupportInitialize)this.gridSuiteInstallers).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.viewSuiteInstallers).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.pnlSelectButtons).EndInit();
-			((System.Windows.Forms.Control)this.pnlSelectButtons).ResumeLayout(performLayout: false);
+			this.pnlSelectButtons.ResumeLayout(performLayout: false);
 			((System.ComponentModel.ISupportInitialize)this.pnlButtons).EndInit();
-			((System.Windows.Forms.Control)this.pnlButtons).ResumeLayout(performLayout: false);
+			this.pnlButtons.ResumeLayout(performLayout: false);
 			((System.ComponentModel.ISupportInitialize)this.pnlBottomButtonSeparator).EndInit();
 			((System.ComponentModel.ISupportInitialize)this.pnlMain).EndInit();
-			((System.Windows.Forms.Control)this.pnlMain).ResumeLayout(performLayout: false);
+			this.pnlMain.ResumeLayout(performLayout: false);
 			((System.ComponentModel.ISupportInitialize)this.pnlNotSelectableInfo).EndInit();
-			((System.Windows.Forms.Control)this.pnlNotSelectableInfo).ResumeLayout(performLayout: false);
-			((System.Windows.Forms.Control)this).ResumeLayout(performLayout: false);
+			this.pnlNotSelectableInfo.ResumeLayout(performLayout: false);
+			this.ResumeLayout(performLayout: false);
 		}
 	}
 }
