@@ -45,12 +45,12 @@ namespace TELRAVIK.Bib.Common
             BibMessageBoxDesigner messageBox = new BibMessageBoxDesigner(owner, text, caption, buttons, icon, defaultButton, doNotShowAgainSettingName, allowHtmlString);
             DialogResult result = messageBox.ShowDialog();
             // Read before Dispose, while the dialog's state is still available.
-            bool userDidNotKnow = messageBox.DoNotShowAgain;
+            bool doNotShowAgain = messageBox.DoNotShowAgain;
             messageBox.Dispose();
 
             if (!string.IsNullOrEmpty(doNotShowAgainSettingName))
             {
-                if (userDidNotKnow)
+                if (doNotShowAgain)
                 {
                     // The chosen result is saved, so later calls return it immediately, including
                     // Cancel.

@@ -32,9 +32,9 @@ namespace TELRAVIK.Bib.Common
             System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\National Instruments\BIB\";
 
         // Configuration files.
-        private static readonly string PreferencesFileFullPath = DataDirectoryFullPath + @"Preferences.xml";
-        private static readonly string SourceInstallerLibraryFileFullPath = DataDirectoryFullPath + @"SourceInstallerLibrary.xml";
-        private static readonly string BatchInstallerSpecificationsFileFullPath = DataDirectoryFullPath + @"BatchInstallerSpecifications.xml";
+        private static readonly string PreferencesFileFullPath = DataDirectoryFullPath + PreferencesFileName;
+        private static readonly string SourceInstallerLibraryFileFullPath = DataDirectoryFullPath + SourceInstallerLibraryFileName;
+        private static readonly string BatchInstallerSpecificationsFileFullPath = DataDirectoryFullPath + BatchInstallerSpecificationsFileName;
 
         // Directories
         private static readonly string DefaultSourceInstallerLibraryDirectoryFullPath = DataDirectoryFullPath + @"Library\";
@@ -352,7 +352,7 @@ namespace TELRAVIK.Bib.Common
             }
 
             // Set when an existing configuration file could not be loaded.
-            var corruptXmlFileChecker = false;
+            var corruptXmlFileFound = false;
 
             // Set when the batch installer specifications file was loaded and should also be backed up.
             var shouldBackupSpecificationsFile = false;
@@ -369,7 +369,7 @@ namespace TELRAVIK.Bib.Common
                 // If there was a preferences file, but the file was corrupt, signal we should backup everything.
                 if (File.Exists(PreferencesFileFullPath))
                 {
-                    corruptXmlFileChecker = true;
+                    corruptXmlFileFound = true;
                 }
 
                 Engine.Preferences = new Preferences(DefaultSourceInstallerLibraryDirectoryFullPath, DefaultBuildLogDirectoryFullPath, Preferences.DefaultBuildLanguage);
@@ -398,7 +398,7 @@ namespace TELRAVIK.Bib.Common
                 {
                     if (File.Exists(BatchInstallerSpecificationsFileFullPath))
                     {
-                        corruptXmlFileChecker = true;
+                        corruptXmlFileFound = true;
                     }
                 }
 
@@ -408,13 +408,13 @@ namespace TELRAVIK.Bib.Common
             {
                 if (File.Exists(SourceInstallerLibraryFileFullPath))
                 {
-                    corruptXmlFileChecker = true;
+                    corruptXmlFileFound = true;
                 }
             }
 
             // Backups are skipped when any file was corrupt, so a bad file never overwrites the
             // last good .backup copy.
-            if (corruptXmlFileChecker)
+            if (corruptXmlFileFound)
             {
                 BibMessageBox.Show(
                     null,
@@ -822,7 +822,7 @@ namespace TELRAVIK.Bib.Common
 
             Engine.EndBatchUpdate(ConfigurationDataType.SourceInstallerLibrary);
 
-            return errorOccurredDeletingFiles ? false : true;
+            return !errorOccurredDeletingFiles;
         }
 
         /// <summary>

@@ -22,9 +22,9 @@ namespace TELRAVIK.Bib.Common
             backgroundThread.Start();
 
             // The dialog polls this delegate and closes once the thread has stopped.
-            using (WaitDialogDesigner ccd = new WaitDialogDesigner(text, caption, delegate { return backgroundThread.ThreadState.HasFlag(ThreadState.Stopped); }))
+            using (WaitDialogDesigner waitDialog = new WaitDialogDesigner(text, caption, delegate { return backgroundThread.ThreadState.HasFlag(ThreadState.Stopped); }))
             {
-                ccd.ShowDialog();
+                waitDialog.ShowDialog();
             }
 
             // The task's exception is thrown again here, on the caller's thread.

@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraNavBar;
 using TELRAVIK.Bib.Controls;
-using ControlUtils = TELRAVIK.Bib.Common.ControlUtils;
 using System.Diagnostics.CodeAnalysis;
 
 namespace TELRAVIK.Bib.Common
@@ -264,11 +263,11 @@ namespace TELRAVIK.Bib.Common
 
         private void LocalizeGridControl(BibGridControl gridControl)
         {
-            foreach (BaseView theView in gridControl.ViewCollection)
+            foreach (BaseView view in gridControl.ViewCollection)
             {
                 // This cast assumes every view in a BibGridControl is a BibGridView and every
                 // column a BibGridColumn; any other type throws.
-                foreach (BibGridColumn column in ((BibGridView)theView).Columns)
+                foreach (BibGridColumn column in ((BibGridView)view).Columns)
                 {
                     column.Caption = resourceStrings.GetString(column.ResourceLookupForCaption);
                 }
@@ -280,14 +279,14 @@ namespace TELRAVIK.Bib.Common
         //   special, as is done in this method.
         private void LocalizeNavBarControl(BibNavBarControl navBar)
         {
-            foreach (BibNavBarGroup var in navBar.Groups)
+            foreach (BibNavBarGroup group in navBar.Groups)
             {
-                var.Caption = resourceStrings.GetString(var.ResourceLookupForCaption);
+                group.Caption = resourceStrings.GetString(group.ResourceLookupForCaption);
             }
 
-            foreach (BibNavBarItem var in navBar.Items)
+            foreach (BibNavBarItem item in navBar.Items)
             {
-                var.Caption = resourceStrings.GetString(var.ResourceLookupForCaption);
+                item.Caption = resourceStrings.GetString(item.ResourceLookupForCaption);
             }
         }
         

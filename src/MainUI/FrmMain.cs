@@ -129,11 +129,11 @@ namespace TELRAVIK.Bib.MainUI
 		{
 			var item = e.Link.Item;
 
-			bool enableAutoInstall = (item == navBarItemLibraryAddInstallerCopy ||
+			bool suppressAutoPlay = (item == navBarItemLibraryAddInstallerCopy ||
 				item == navBarItemLibraryAddInstallerShortcut);
 			// Auto-play suppression covers only the two add-installer actions. The Begin and End
 			// calls are guarded by the same flag and must stay paired.
-			if (enableAutoInstall)
+			if (suppressAutoPlay)
 				Engine.BeginAutoPlaySuppression();
 
 			if (item == navBarItemLibraryAddInstallerCopy)
@@ -158,7 +158,7 @@ namespace TELRAVIK.Bib.MainUI
 				Assert.AssertMessage("Unknown NavBar button");
 
 			// This uses the same condition as the Begin call, so every Begin has a matching End.
-			if (enableAutoInstall)
+			if (suppressAutoPlay)
 				Engine.EndAutoPlaySuppression();
 		}
 
