@@ -1,5 +1,4 @@
 using TELRAVIK.Wia.CommonCode;
-using TELRAVIK.Wia.CommonCode.Engine;
 using static TELRAVIK.Wia.CommonCode.NISuiteXml;
 using System;
 using System.Collections.Generic;
@@ -125,8 +124,8 @@ namespace TELRAVIK.Bib.Common
             // Null arguments assert and return the success result without adding anything.
             if (installersSubset == null || rootDirectoryFullPath == null)
             {
-                Assert.AssertNotNull(installersSubset, "Value Is Null");
-                Assert.AssertNotNull(rootDirectoryFullPath, "Value Is Null");
+                Assert.AssertNotNull(installersSubset);
+                Assert.AssertNotNull(rootDirectoryFullPath);
                 return result;
             }
 
@@ -149,7 +148,7 @@ namespace TELRAVIK.Bib.Common
                     {
                         if (result.SourceInstaller == null)
                         {
-                            Assert.AssertNotNull(result.SourceInstaller, "Value Is Null");
+                            Assert.AssertNotNull(result.SourceInstaller);
                             continue;
                         }
 

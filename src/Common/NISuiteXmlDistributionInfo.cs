@@ -19,7 +19,7 @@ namespace TELRAVIK.Bib.Common
 
         public NISuiteXmlDistributionInfo(Distribution distribution, Volume volume)
         {
-            Assert.AssertNotNull(distribution, "Value Is Null");
+            Assert.AssertNotNull(distribution);
 
             // The assertion alone does not stop execution in every build, so the explicit throw
             // keeps a null distribution from reaching the dereferences below.

@@ -148,10 +148,8 @@ namespace TELRAVIK.Bib.Common
             if (installerCacheDirectory == null || SelectedInstallers.Count == 0)
                 return result;
 
-            // The library changes are always grouped into a single batch update.
-            bool isBatchUpdate = true;
-            if (isBatchUpdate)
-                Engine.BeginBatchUpdate(Engine.ConfigurationDataType.SourceInstallerLibrary);
+            // The library changes are grouped into a single batch update.
+            Engine.BeginBatchUpdate(Engine.ConfigurationDataType.SourceInstallerLibrary);
 
             // Runs the add behind a wait dialog. result is assigned inside the task, so it holds
             // the task's outcome once Run returns.
@@ -161,8 +159,7 @@ namespace TELRAVIK.Bib.Common
                 result = AddSelectedInstallersSubsetToLibrary(SelectedInstallers, installerCacheDirectory);
             });
 
-            if (isBatchUpdate)
-                Engine.EndBatchUpdate(Engine.ConfigurationDataType.SourceInstallerLibrary);
+            Engine.EndBatchUpdate(Engine.ConfigurationDataType.SourceInstallerLibrary);
 
             return result;
         }

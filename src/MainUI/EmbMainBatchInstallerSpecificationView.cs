@@ -194,7 +194,7 @@ namespace TELRAVIK.Bib.MainUI
                 bool doesSuiteAlreadyExist = true;
                 try
                 {
-                    TELRAVIK.Wia.CommonCode.NISuiteXml nisx = new Wia.CommonCode.NISuiteXml(batchInstallerSpecification.SuiteOutputDirectoryNoTrailingSlash);
+                    new Wia.CommonCode.NISuiteXml(batchInstallerSpecification.SuiteOutputDirectoryNoTrailingSlash);
                 }
                 catch (ArgumentException)
                 {

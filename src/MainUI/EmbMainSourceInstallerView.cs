@@ -11,7 +11,6 @@ namespace TELRAVIK.Bib.MainUI
     using static TELRAVIK.Bib.Common.Repository;
     using TELRAVIK.Bib.Controls;
     using TELRAVIK.Bib.Properties;
-    using TELRAVIK.Bib.MainUI;
     using InstallerSource = TELRAVIK.Bib.Common.SourceInstaller.InstallerSource;
 
     [System.ComponentModel.ToolboxItem(false)]
@@ -241,7 +240,7 @@ namespace TELRAVIK.Bib.MainUI
                 {
                     if (addResult.SourceInstaller == null)
                     {
-                        Assert.AssertNotNull(addResult.SourceInstaller, "Value Is Null");
+                        Assert.AssertNotNull(addResult.SourceInstaller);
                         return;
                     }
 
@@ -506,7 +505,7 @@ namespace TELRAVIK.Bib.MainUI
 
                 if (addingFromSuite)
                 {
-                    Assert.AssertNotNull(addResult.FailedInstallerName, "Value Is Null");
+                    Assert.AssertNotNull(addResult.FailedInstallerName);
                     failure = Program.BibStringLocalizer.GetFormattedString(stringID, addResult.FailedInstallerName);
                 }
                 else

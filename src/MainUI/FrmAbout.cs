@@ -7,7 +7,6 @@ namespace TELRAVIK.Bib.MainUI
     using DevExpress.Utils;
     using TELRAVIK.Bib.Common;
     using TELRAVIK.Bib.Controls;
-    using TELRAVIK.Bib.MainUI;
 
     public class FrmAbout : BibForm
     {
@@ -35,7 +34,7 @@ namespace TELRAVIK.Bib.MainUI
 
             // The form is borderless and not auto-scaled, and its labels sit at fixed points over
             // the image. The splash image must therefore match the 578×383 client area exactly.
-            Assert.AssertTrue(this.BackgroundImage.Size == this.ClientSize, "Condition Is False");
+            Assert.AssertTrue(this.BackgroundImage.Size == this.ClientSize);
 
             this.lblVersion.Text = Program.BibStringLocalizer.GetFormattedString("Global.Version", VersionUtils.FullVersionString);
         }

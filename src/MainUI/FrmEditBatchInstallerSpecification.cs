@@ -74,8 +74,8 @@ namespace TELRAVIK.Bib.MainUI
             this.icboBatchInstallerLanguage.Properties.Items.AddEnum<Wia.CommonCode.MetaLanguage.Language>(Common.MetaLanguageLocalizer.GetLocalizedString);
 
             // Init install executable names
-            this.icboBatchInstallerExecutableName.Properties.Items.Add(new ImageComboBoxItem("install.exe"));
-            this.icboBatchInstallerExecutableName.Properties.Items.Add(new ImageComboBoxItem("setup.exe"));
+            this.icboBatchInstallerExecutableName.Properties.Items.Add(new ImageComboBoxItem(BatchInstallerSpecification.InstallExe));
+            this.icboBatchInstallerExecutableName.Properties.Items.Add(new ImageComboBoxItem(BatchInstallerSpecification.SetupExe));
 
             // Init source installer view
             this.viewSourceInstallers.Assign(Repository.Views.SourceInstallerView, true);
