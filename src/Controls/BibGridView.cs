@@ -394,13 +394,13 @@ namespace TELRAVIK.Bib.Controls
             {
                 // A row that is missing from the map reads as null, and the "as int?" cast turns
                 // that into an empty value, which becomes InvalidRowHandle.
-                int? rh = this.HashOfRowObjectToRowHandle[rowObject] as int?;
-                if (!rh.HasValue)
+                int? rowHandle = this.HashOfRowObjectToRowHandle[rowObject] as int?;
+                if (!rowHandle.HasValue)
                 {
                     return GridControl.InvalidRowHandle;
                 }
 
-                return rh.GetValueOrDefault();
+                return rowHandle.Value;
             }
 
             return GridControl.InvalidRowHandle;
@@ -950,15 +950,15 @@ namespace TELRAVIK.Bib.Controls
         /// </summary>
         private Size CalcIndicatorSize(IIndicatorProvider indicatorProvider, Graphics graphics)
         {
-            AppearanceObject apperance = (AppearanceObject)this.PaintAppearance.HeaderPanel.Clone();
-            FormatAppearanceForIndicator(apperance);
-            apperance.Font = new Font(apperance.Font, indicatorProvider.IndicatorStyle);
+            AppearanceObject appearance = (AppearanceObject)this.PaintAppearance.HeaderPanel.Clone();
+            FormatAppearanceForIndicator(appearance);
+            appearance.Font = new Font(appearance.Font, indicatorProvider.IndicatorStyle);
 
             // So for some reason CalcTextSize doesn't take into account TextWrap even if it is specified in the AppearanceObject alone. For it to be taken into account you must give it a maximum width.
-            Size size = apperance.CalcTextSize(graphics, indicatorProvider.IndicatorValue, this.MaxIndicatorWidth - 15).ToSize();
+            Size size = appearance.CalcTextSize(graphics, indicatorProvider.IndicatorValue, this.MaxIndicatorWidth - 15).ToSize();
             size.Width += 15;
             size.Height += 7;
-            apperance.Font.Dispose();
+            appearance.Font.Dispose();
             return size;
         }
 
@@ -967,9 +967,9 @@ namespace TELRAVIK.Bib.Controls
         private void UpdateFilterStringsWithActualEnums()
         {
             List<Type> enumTypes = new List<Type>();
-            foreach (object column in this.Columns)
+            foreach (GridColumn column in this.Columns)
             {
-                Type type = ((GridColumn)column).ColumnType;
+                Type type = column.ColumnType;
                 if (type.IsEnum)
                 {
                     enumTypes.Add(type);
@@ -1100,7 +1100,7 @@ namespace TELRAVIK.Bib.Controls
                 // The width is DefaultRowHeight, which keeps the checkbox cell square.
                 this.checkboxColumn.Width = DefaultRowHeight;
 
-                ((RepositoryItem)this.checkboxBlankEdit).ReadOnly = true;
+                this.checkboxBlankEdit.ReadOnly = true;
 
                 this.MouseDown += this.BibGridView_MouseDown;
                 this.KeyPress += this.BibGridView_KeyPress;
@@ -1153,7 +1153,7 @@ namespace TELRAVIK.Bib.Controls
 
         private void BibGridView_MouseDown(object sender, MouseEventArgs e)
         {
-            GridHitInfo hi = this.CalcHitInfo((e as DevExpress.Utils.DXMouseEventArgs).Location);
+            GridHitInfo hi = this.CalcHitInfo(e.Location);
 
             // Try and toggle on a click of row cell with multi-selection
             if (hi.HitTest == GridHitTest.RowCell && hi.Column == this.checkboxColumn && this.IsDataRow(hi.RowHandle))
@@ -1214,7 +1214,7 @@ namespace TELRAVIK.Bib.Controls
                     }
                     else
                     {
-                        if ((bool)e.Value == true)
+                        if ((bool)e.Value)
                         {
                             this.checkedObjects.Add(e.Row);
                         }
