@@ -1,5 +1,4 @@
 using TELRAVIK.Bib.Common;
-using TELRAVIK.Wia.CommonCode.Engine;
 using static TELRAVIK.Wia.CommonCode.NISuiteXml;
 using System.Collections.Generic;
 using System.ComponentModel;
